@@ -1,0 +1,34 @@
+[System.Serializable]
+public class opendoor : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.GameObject gridobj;
+    public int springtimer;
+    public int thislevel;
+
+    public void OnTriggerEnter()
+    {
+        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(gridobj.GetComponent("p2_gamelogic"), "keyholding"), thislevel))
+        {
+            // The door only opens when the held key matches the number in this door's name.
+            UnityScript.Lang.UnityRuntimeServices.Invoke(gridobj.GetComponent("p2_gamelogic"), "opendoor", new object[] {thislevel}, typeof(UnityEngine.MonoBehaviour));
+            // The object is found again by name, so it is the first object with that name that
+            // gets destroyed.
+            UnityEngine.Object.Destroy(UnityEngine.GameObject.Find(transform.name));
+        }
+    }
+
+    public void Awake()
+    {
+        gridobj = UnityEngine.GameObject.Find("Logic");
+        // The level number is read after the first five characters of the object's name.
+        thislevel = UnityScript.Lang.UnityBuiltins.parseInt(transform.name.Substring(5));
+    }
+
+    public void FixedUpdate()
+    {
+    }
+
+    public void Main()
+    {
+    }
+}
