@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: tests run one at a time, each from a clean world.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>One run of the example, driven by its typed commands, from a clean world.</summary>
+public class Session
+{
+	public readonly List<string> Output = new List<string>();
+	readonly Commands commands;
+
+	public Session()
+	{
+		commands = new Commands(Output.Add);
+		Run("load 0");
+	}
+
+	public static Session LeftBrain()
+	{
+		Session s = new Session();
+		s.Run("click Start Left Brain", "step 3");
+		return s;
+	}
+
+	public static Session RightBrain()
+	{
+		Session s = new Session();
+		s.Run("click Start Right Brain", "step 3");
+		return s;
+	}
+
+	/// <summary>Runs the lines and returns what they printed.</summary>
+	public string Run(params string[] lines)
+	{
+		int from = Output.Count;
+		foreach (string line in lines)
+			commands.Run(line);
+		return string.Join("\n", Output.Skip(from));
+	}
+
+	public static T Get<T>(string name) where T : Component
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	/// <summary>A line arriving in this half's chat log from the given half.</summary>
+	public static void Arrive(string half, string line)
+	{
+		Get<Chat>("Network").ApplyGlobalChatText(half, line);
+	}
+}
