@@ -283,8 +283,8 @@ public static class Scenes
 		Obj("Reset cube casing", new Vector3(12, 23.16823f, 12)).AddComponent<resetcube>();
 		Audio(Trigger<resetgrid>("Reset Button", new Vector3(12, 23.16823f, 12), new Vector3(1, 0.3f, 1)));
 		Trigger<teleporter>("teleporter", new Vector3(-15, -4.5f, -15), new Vector3(2, 2, 2));
-		Audio(Trigger<springboard>("springboard", new Vector3(-15, -5, 15), new Vector3(2, 1, 2)));
-		Audio(Trigger<superspringboard>("superspringboard", new Vector3(15, -5, -15), new Vector3(2, 1, 2)));
+		Audio(Trigger<springboard>("springboard", new Vector3(-15, -4.5f, 15), new Vector3(2, 1, 2)));
+		Audio(Trigger<superspringboard>("superspringboard", new Vector3(15, -4.5f, -15), new Vector3(2, 1, 2)));
 		Trigger<floorwrapper>("floorwrapper", new Vector3(0, -140, 0), new Vector3(400, 20, 400));
 	}
 

@@ -99,6 +99,8 @@ public class p2globallogic : MonoBehaviour
             if (Input.GetKey(KeyCode.Minus)) senskeyheld = 2;
             if (Input.GetKey(KeyCode.Equals)) senskeyheld = 2;
         }
+        // MouseLook reads the sensitivity from gamelogic.
+        gamelogic.globalsensitivity = globalsensitivity;
     }
 
     public void Main()

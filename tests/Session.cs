@@ -46,6 +46,23 @@ public class Session
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	/// <summary>Left Brain goes to the room through gamelogic's own fade and load.</summary>
+	public void Visit(int room)
+	{
+		gamelogic logic = Get<gamelogic>("Logic");
+		logic.changeroom = room;
+		logic.changedoor = logic.NORTH;
+		for (int i = 0; i < 100 && !(logic.currentroom == room && logic.changeroom == -1 && GameObject.Find("First Person Controller")); i++)
+			Run("step");
+		Assert.Equal(room, logic.currentroom);
+	}
+
+	/// <summary>The lines in this half's chat log, as "name: text".</summary>
+	public static string[] Lines()
+	{
+		return Get<Chat>("Network").chatEntries.Select(e => e.name + ": " + e.text).ToArray();
+	}
+
 	/// <summary>A line arriving in this half's chat log from the given half.</summary>
 	public static void Arrive(string half, string line)
 	{

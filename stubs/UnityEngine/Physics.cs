@@ -47,7 +47,10 @@ namespace UnityEngine
 			get { return new Vector3(radius, height / 2, radius); }
 		}
 
-		/// <summary>Moves by motion, stopping on the top of a solid box that it comes down onto.</summary>
+		/// <summary>
+		/// Moves by motion, stopping on the top of a solid box that it comes down onto, or whose top
+		/// it stands less than half a unit into.
+		/// </summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
 			Vector3 from = transform.position, to = from + motion;
@@ -61,7 +64,7 @@ namespace UnityEngine
 						continue;
 					Vector3 c = box.transform.position, h = box.HalfSize;
 					float top = c.y + h.y;
-					if (Math.Abs(to.x - c.x) < h.x + radius && Math.Abs(to.z - c.z) < h.z + radius && bottom >= top - 0.01f && to.y - height / 2 <= top)
+					if (Math.Abs(to.x - c.x) < h.x + radius && Math.Abs(to.z - c.z) < h.z + radius && bottom >= top - 0.5f && to.y - height / 2 <= top)
 						landing = Math.Max(landing, top);
 				}
 				if (landing > float.NegativeInfinity)
