@@ -9,7 +9,8 @@ public static class Program
 	{
 		Commands commands = new Commands(Console.WriteLine);
 		commands.Run("load 0");
-		for (string line = Console.ReadLine(); line != null && !commands.Finished; line = Console.ReadLine())
+		string line;
+		while (!commands.Finished && (line = Console.ReadLine()) != null)
 			commands.Run(line);
 		Host.Reset();
 	}
