@@ -174,7 +174,7 @@ public static class Scenes
 			noise.AddComponent(noisescript);
 
 		GameObject ghost = Obj("Ghost", arrival + ahead * 4 - right * 4);
-		ghost.AddComponent<SkinnedMeshRenderer>();
+		ghost.AddComponent<SkinnedMeshRenderer>().enabled = false;
 		ghost.AddComponent<ghost>().ghostprog = 1 + r % 3;
 		GameObject story = Obj("Progression");
 		progcontrol prog = story.AddComponent<progcontrol>();

@@ -25,8 +25,7 @@ public class ghost : MonoBehaviour
 			progmode = logic.progressionmode;
 		}
 
-		// Only the Awake result depends on the progression match; Update sets its own value every
-		// frame.
+		// Only a ghost whose ghostprog matches the progression mode is active.
 		if (progmode == ghostprog)
 		{
 			ghostactive = 1;
@@ -51,8 +50,6 @@ public class ghost : MonoBehaviour
 
 	void Update()
 	{
-		ghostactive = 1;
-
 		if (ghostactive == 1)
 		{
 			ghostdistance = Vector3.Distance(playerpos.transform.position, transform.position);

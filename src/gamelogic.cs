@@ -914,7 +914,7 @@ public class gamelogic : MonoBehaviour
 		else if (changeroom == -4)
 		{
 			changeroom = -5;
-			RuntimeServices.SetProperty(GameObject.Find("progtextbox").GetComponent(typeof(TextMesh)), "text", string.Empty);
+			RuntimeServices.SetProperty(GameObject.Find("progtextbox").GetComponent(typeof(TextMesh)), "text", textbox);
 			timer = 0f;
 		}
 		else if (changeroom == -5)

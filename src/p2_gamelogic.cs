@@ -264,9 +264,8 @@ public class p2_gamelogic : MonoBehaviour
 			}, typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(this.level[num], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
-		// Keys 0..6 are spaced 60° apart (2π/6), so the seventh key lands on the first key's
-		// angle.
-		num2 = (float)2 * 3.14159274f / 6f;
+		// Keys 0..6 are spaced evenly on their ring, 2π/7 apart.
+		num2 = (float)2 * 3.14159274f / 7f;
 		for (num = 0; num < 7; num++)
 		{
 			UnityRuntimeServices.Invoke(this.keys[num], "setoutsidepos", new object[]

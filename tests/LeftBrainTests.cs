@@ -62,7 +62,14 @@ public class LeftBrainTests
 		Assert.Equal("When I was young, I was ambitious.", logic.textbox);
 		s.Run("step 3");
 		Assert.Equal(-3, logic.changeroom);
-		s.Run("step 50");
+		// The black screen shows the story's line, then clears it for the fade up.
+		s.Run("step 11");
+		Assert.Equal(-5, logic.changeroom);
+		Assert.Equal("When I was young, I was ambitious.", Session.Get<TextMesh>("progtextbox").text);
+		s.Run("step 26");
+		Assert.Equal(-6, logic.changeroom);
+		Assert.Equal("", Session.Get<TextMesh>("progtextbox").text);
+		s.Run("step 20");
 		Assert.Equal(logic.PRISON, logic.currentroom);
 		Assert.Equal(-1, logic.changeroom);
 		Assert.Equal(2, logic.progressionplace);

@@ -95,6 +95,11 @@ public class RightBrainTests
 		Assert.Equal(8, Find("key_1").layer);
 		s.Run("goto key_0", "step");
 		Assert.Equal(0, logic.keyholding);
+		// Seven keys, evenly spaced on their ring: the last doesn't land on the first.
+		logic.collectkey(6);
+		logic.collectkey(1);
+		Assert.Equal(Vector3.Distance(Find("key_0").transform.position, Find("key_1").transform.position), Vector3.Distance(Find("key_0").transform.position, Find("key_6").transform.position), 1);
+		logic.collectkey(0);
 
 		// The door locker shows door 0 once CITY's cube is known.
 		s.Run("goto CallDoorLock_0", "step");

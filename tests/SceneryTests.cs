@@ -58,6 +58,14 @@ public class SceneryTests
 		s.Run("set \"Falling Leaves\" Transform position 0,80,0", "step");
 		Assert.Equal(-70, GameObject.Find("Falling Leaves").transform.position.y, 3);
 		Assert.InRange(GameObject.Find("Cube").transform.localScale.x, 1, 1.5f);
+		// Only a ghost of the running sequence shows; away from the player it stays in view.
+		s.Run("step 10");
+		Assert.False(Session.Get<SkinnedMeshRenderer>("Ghost").enabled);
+		logic.progressionmode = 3;
+		s.Visit(logic.FOREST);
+		s.Run("step 10");
+		Assert.True(Session.Get<SkinnedMeshRenderer>("Ghost").enabled);
+		logic.progressionmode = -1;
 		// Story 2 is shown in the rooms once its sequence runs.
 		Assert.Null(GameObject.Find("Story 2"));
 		logic.progressionmode = 2;
