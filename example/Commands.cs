@@ -34,7 +34,7 @@ public class Commands
 		{
 			output(Answer(words[0], words.Skip(1).ToList(), line.Trim().Substring(words[0].Length).Trim()));
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidOperationException)
+		catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidOperationException || e is InvalidCastException)
 		{
 			output("error: " + e.Message);
 		}

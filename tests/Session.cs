@@ -38,6 +38,8 @@ public class Session
 		int from = Output.Count;
 		foreach (string line in lines)
 			commands.Run(line);
+		// A script that throws is logged and passed over, as in the engine; here it fails the test.
+		Assert.Empty(UnityEngine.StandIn.Host.Errors);
 		return string.Join("\n", Output.Skip(from));
 	}
 

@@ -77,11 +77,13 @@ namespace UnityEngine.StandIn
 		public static bool SetKey(string name, bool down)
 		{
 			KeyCode key = Input.ParseKey(name);
+			if (key == KeyCode.None)
+				return false;
 			if (down)
 				Input.keys.Add(key);
 			else
 				Input.keys.Remove(key);
-			return key != KeyCode.None;
+			return true;
 		}
 
 		public static void SetAxis(string name, float value)

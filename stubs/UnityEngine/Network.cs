@@ -22,8 +22,6 @@ namespace UnityEngine
 
 	public enum RPCMode
 	{
-		Server,
-		Others,
 		All,
 	}
 
@@ -40,8 +38,7 @@ namespace UnityEngine
 	{
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
-			if (mode == RPCMode.All)
-				Network.Run(gameObject, name, args);
+			Network.Run(gameObject, name, args);
 			List<object> message = new List<object> { gameObject.name, name };
 			message.AddRange(args);
 			Network.Send(JsonSerializer.Serialize(message));

@@ -3,7 +3,6 @@
 // engine itself.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -37,23 +36,14 @@ namespace UnityEngine
 				go.kept = true;
 		}
 
-		/// <summary>Copies a GameObject with its components' values; the copy is in the world.</summary>
+		/// <summary>Copies a blank placeholder object into the world.</summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject;
-			GameObject copy = new GameObject(source.name + "(Clone)");
-			copy.transform.localPosition = source.transform.localPosition;
-			copy.transform.localRotation = source.transform.localRotation;
-			copy.transform.localScale = source.transform.localScale;
-			foreach (Component c in source.components)
-			{
-				if (c is Transform)
-					continue;
-				Component added = copy.GetComponent(c.GetType()) ?? copy.AddComponent(c.GetType());
-				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						f.SetValue(added, f.GetValue(c));
-			}
+			Transform source = ((GameObject)original).transform;
+			GameObject copy = new GameObject(original.name + "(Clone)");
+			copy.transform.localPosition = source.localPosition;
+			copy.transform.localRotation = source.localRotation;
+			copy.transform.localScale = source.localScale;
 			return copy;
 		}
 

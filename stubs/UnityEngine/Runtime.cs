@@ -84,7 +84,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static bool showCursor = true;
-		public static int width = 800;
 		public static int height = 600;
 	}
 

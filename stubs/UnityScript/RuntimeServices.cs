@@ -2,8 +2,6 @@
 // calls the game's scripts make. Member lookup, overloads and numeric conversions are done here
 // with reflection; operators go through C#'s own runtime binder.
 using System;
-using System.Collections;
-using System.Linq;
 using System.Reflection;
 using Microsoft.CSharp.RuntimeBinder;
 
@@ -31,29 +29,17 @@ namespace Boo.Lang.Runtime
 			return value;
 		}
 
-		/// <summary>Reads target.name[args].</summary>
+		/// <summary>Reads target.name[index], an element of a UnityScript Array.</summary>
 		public static object GetSlice(object target, string name, object[] args)
 		{
-			object collection = GetProperty(target, name);
-			if (collection is UnityScript.Lang.Array array)
-				return array[UnboxInt32(args[0])];
-			if (collection is IList list)
-				return list[UnboxInt32(args[0])];
-			return Invoke(collection, "get_Item", args);
+			return ((UnityScript.Lang.Array)GetProperty(target, name))[UnboxInt32(args[0])];
 		}
 
-		/// <summary>Writes target.name[args...] = the last argument.</summary>
+		/// <summary>Writes target.name[index] = value, the two arguments.</summary>
 		public static object SetSlice(object target, string name, object[] args)
 		{
-			object collection = GetProperty(target, name);
-			object value = args[args.Length - 1];
-			if (collection is UnityScript.Lang.Array array)
-				array[UnboxInt32(args[0])] = value;
-			else if (collection is IList list)
-				list[UnboxInt32(args[0])] = Coerce(value, collection.GetType().GetElementType() ?? typeof(object));
-			else
-				Invoke(collection, "set_Item", args);
-			return value;
+			((UnityScript.Lang.Array)GetProperty(target, name))[UnboxInt32(args[0])] = args[1];
+			return args[1];
 		}
 
 		public static object Invoke(object target, string name, object[] args)
@@ -134,19 +120,12 @@ namespace Boo.Lang.Runtime
 			}
 		}
 
+		/// <summary>A bool as it is; a number is true when not zero, anything else when not null.</summary>
 		public static bool ToBool(object value)
 		{
 			if (value is bool b)
 				return b;
-			if (value == null)
-				return false;
-			if (IsNumber(value))
-				return Convert.ToDouble(value) != 0;
-			if (value is string s)
-				return s.Length > 0;
-			MethodInfo toBool = value.GetType().GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
-				.FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == typeof(bool));
-			return toBool == null || (bool)toBool.Invoke(null, new object[] { value });
+			return IsNumber(value) ? Convert.ToDouble(value) != 0 : value != null;
 		}
 
 		public static int UnboxInt32(object value)
