@@ -229,7 +229,7 @@ public static class Scenes
 	static void RightBrainMap()
 	{
 		Obj("Logic").AddComponent<p2_gamelogic>();
-		GameObject player = Player(typeof(FPSWalker_PlayerTwo), new Vector3(0, -4.5f, 4));
+		Player(typeof(FPSWalker_PlayerTwo), new Vector3(0, -4.5f, 4));
 		GameObject camera = GameObject.Find("Main Camera");
 		camera.AddComponent<p2raycasting>();
 		Obj("InventoryCamera", camera.transform.position, camera).AddComponent<Camera>();
