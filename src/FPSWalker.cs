@@ -44,13 +44,13 @@ public class FPSWalker : MonoBehaviour {
 				
 				
 		
-		// Normalises speed to 0..1; at the default speed of 6 a full diagonal walk gives about 8.5
-		// / 80 = 0.11, just over the 0.1 movement threshold.
+		// Normalises speed to 0..1; at the default speed of 6 a straight walk gives 6 / 80 =
+		// 0.075, over the 0.05 movement threshold.
 		absvel = moveDirection.magnitude / 80;
 		
 		if( absvel > 1 ) { absvel = 1; }
 		
-		if( absvel > 0.1f ) {
+		if( absvel > 0.05f ) {
 			resetidletime = 0;
 			// resetidlemode is 100 while idle has been reported and 0 otherwise, so each of the
 			// two messages is sent once per transition.

@@ -158,12 +158,12 @@ public class FPSWalker_Air : MonoBehaviour {
 		
 		
 		absvel = moveDirection.magnitude / 100;
-		// Gliding adds 0.2, keeping absvel above the 0.1 threshold so a glide never counts as
+		// Gliding adds 0.2, keeping absvel above the 0.05 threshold so a glide never counts as
 		// idle.
 		if( flying > 0 ) { absvel += 0.2f; }
 		if( absvel > 1 ) { absvel = 1; }
 		
-		if( absvel > 0.1f ) {
+		if( absvel > 0.05f ) {
 			resetidletime = 0;
 			if( resetidlemode >= 10 ) {
 				resetidlemode = 0;

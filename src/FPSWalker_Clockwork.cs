@@ -112,7 +112,7 @@ public class FPSWalker_Clockwork : MonoBehaviour {
 		
 		if( absvel > 1 ) { absvel = 1; }
 		
-		if( absvel > 0.1f ) {
+		if( absvel > 0.05f ) {
 			resetidletime = 0;
 			// resetidlemode is 100 after "p1idle,1" and 0 after "p1idle,0", so each message goes
 			// out once per change.
@@ -122,7 +122,7 @@ public class FPSWalker_Clockwork : MonoBehaviour {
 			}
 		} else {
 			resetidletime += Time.deltaTime;
-			// 180 seconds without movement above 0.1 triggers the idle report.
+			// 180 seconds without movement above 0.05 triggers the idle report.
 			if( resetidletime >= 180 ) {
 				if( resetidlemode < 1 ) {
 					resetidlemode = 100;

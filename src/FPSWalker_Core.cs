@@ -130,7 +130,7 @@ public class FPSWalker_Core : MonoBehaviour {
 		
 		
 		// Calculate static volume
-		if( absvel < 0.1f ) {
+		if( absvel < 0.05f ) {
 			// While still, rises by 0.004 per step up to about 0.6, then by 0.002 until it is
 			// clamped at 1; moving drops it by 0.1 per step.
 			staticvol = staticvol + 0.002f;
@@ -162,7 +162,7 @@ public class FPSWalker_Core : MonoBehaviour {
 		
 		
 		// Reset their idle timer
-		if( absvel > 0.1f ) {
+		if( absvel > 0.05f ) {
 			resetidletime = 0;
 			// Sends "p1idle,0" once when movement resumes after an idle report.
 			if( resetidlemode >= 10 ) {
@@ -171,7 +171,7 @@ public class FPSWalker_Core : MonoBehaviour {
 			}
 		} else {
 			resetidletime += Time.deltaTime;
-			// Idle is reported after 180 seconds below the 0.1 movement threshold.
+			// Idle is reported after 180 seconds below the 0.05 movement threshold.
 			if( resetidletime >= 180 ) {
 				if( resetidlemode < 1 ) {
 					resetidlemode = 100;

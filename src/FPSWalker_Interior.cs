@@ -109,7 +109,7 @@ public class FPSWalker_Interior : MonoBehaviour {
 		absvel = moveDirection.magnitude / 80;
 		if( absvel > 1 ) { absvel = 1; }
 		
-		if( absvel > 0.1f ) {
+		if( absvel > 0.05f ) {
 			resetidletime = 0;
 			// resetidlemode is 100 after the idle report and 0 after the resume report, so each is
 			// sent once.
@@ -119,7 +119,7 @@ public class FPSWalker_Interior : MonoBehaviour {
 			}
 		} else {
 			resetidletime += Time.deltaTime;
-			// After 180 seconds without movement over 0.1 the player is reported idle.
+			// After 180 seconds without movement over 0.05 the player is reported idle.
 			if( resetidletime >= 180 ) {
 				if( resetidlemode < 1 ) {
 					resetidlemode = 100;

@@ -153,10 +153,10 @@ public class FPSWalker_PlayerTwo : MonoBehaviour
 		if ((controllerflags & CollisionFlags.CollidedBelow) != CollisionFlags.None)
 		{ grounded = 15; }
 
-		// Speed scaled against 80, so under 0.1 means below 8 units per second.
+		// Speed scaled against 80, so under 0.05 means below 4 units per second.
 		absvel = moveDirection.magnitude / 80;
 		if (absvel > 1) { absvel = 1; }
-		if (absvel > 0.1f) { resetidletime = 0; }
+		if (absvel > 0.05f) { resetidletime = 0; }
 		else
 		{
 			resetidletime += Time.deltaTime;

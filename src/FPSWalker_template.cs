@@ -108,7 +108,7 @@ public class FPSWalker_template : MonoBehaviour
 
 		absvel = moveDirection.magnitude / 80;
 		if (absvel > 1) { absvel = 1; }
-		if (absvel > 0.1f) { 
+		if (absvel > 0.05f) { 
 			resetidletime = 0; 
 
 			// Moving again sends p1idle,0 once.

@@ -19,7 +19,9 @@ public class ghost : MonoBehaviour
 	void Awake()
 	{
 		playerpos = GameObject.Find("First Person Controller");
-		logic = (gamelogic)GameObject.Find("Logic").GetComponent("gamelogic");
+		GameObject logicobj = GameObject.Find("Logic");
+		if (logicobj != null)
+			logic = (gamelogic)logicobj.GetComponent("gamelogic");
 		if (logic != null)
 		{
 			progmode = logic.progressionmode;

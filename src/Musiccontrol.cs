@@ -42,6 +42,7 @@ public class musiccontrol : MonoBehaviour
 		AudioClip songclip = clip[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(clip, t)];
 		asource.clip = songclip;
 		asource.volume = volume;
+		asource.loop = loop == 1;
 		asource.Play();
 		if (loop == 0)
 			UnityEngine.Object.Destroy(song, songclip.length);

@@ -16,7 +16,9 @@ public class progcontrol : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		logic =  (gamelogic)GameObject.Find("Logic").GetComponent("gamelogic");
+		GameObject logicobj = GameObject.Find("Logic");
+		if (logicobj != null)
+			logic =  (gamelogic)logicobj.GetComponent("gamelogic");
 		if (logic != null)
 			progmode = logic.progressionmode;
 		

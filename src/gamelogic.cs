@@ -158,10 +158,10 @@ public class gamelogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Static, so one value is shared by every instance and kept across scene loads; it is read
-	/// once from PlayerPrefs with 1 as the default.
+	/// Static, so one value is shared by every instance and kept across scene loads; Awake reads
+	/// it from PlayerPrefs with 1 as the default.
 	/// </summary>
-	public static float globalsensitivity = PlayerPrefs.GetFloat("JoypadLookSensitivity", 1f);
+	public static float globalsensitivity = 1f;
 
 	public void hidenetworkgui()
 	{
@@ -189,6 +189,7 @@ public class gamelogic : MonoBehaviour
 
 	public void Awake()
 	{
+		globalsensitivity = PlayerPrefs.GetFloat("JoypadLookSensitivity", 1f);
 		textbox = string.Empty;
 		guivisable = true;
 		musiccontrol = (musiccontrol)GameObject.Find("Music").GetComponent("musiccontrol");
@@ -920,9 +921,8 @@ public class gamelogic : MonoBehaviour
 		else if (changeroom == -5)
 		{
 			timer += Time.deltaTime;
-			// The 0.5 second test alone ends the wait, so the black screen lasts at most about
-			// half a second whether or not Jump is held.
-			if ((Input.GetButton("Jump") && timer > 1f) || timer > 0.5f)
+			// After a second Jump ends the wait; without it the line stays for five seconds.
+			if ((Input.GetButton("Jump") && timer > 1f) || timer > 5f)
 			{
 				transitiondelay = 0.0;
 				changeroom = -6;

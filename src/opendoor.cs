@@ -11,9 +11,7 @@ public class opendoor : UnityEngine.MonoBehaviour
         {
             // The door only opens when the held key matches the number in this door's name.
             UnityScript.Lang.UnityRuntimeServices.Invoke(gridobj.GetComponent("p2_gamelogic"), "opendoor", new object[] {thislevel}, typeof(UnityEngine.MonoBehaviour));
-            // The object is found again by name, so it is the first object with that name that
-            // gets destroyed.
-            UnityEngine.Object.Destroy(UnityEngine.GameObject.Find(transform.name));
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
 

@@ -6,10 +6,10 @@ using UnityEngine;
 public class p2globallogic : MonoBehaviour
 {
     /// <summary>
-    /// Read once when the class loads, so the saved value survives scene loads and restarts;
+    /// Read from PlayerPrefs in Awake, so the saved value survives scene loads and restarts;
     /// defaults to 1 when nothing is saved.
     /// </summary>
-    public static float globalsensitivity = UnityEngine.PlayerPrefs.GetFloat("JoypadLookSensitivity", 1f);
+    public static float globalsensitivity = 1f;
 
     public GameObject networkgui;
 
@@ -58,6 +58,7 @@ public class p2globallogic : MonoBehaviour
     /// </summary>
     public void Awake()
     {
+        globalsensitivity = UnityEngine.PlayerPrefs.GetFloat("JoypadLookSensitivity", 1f);
         networkgui = GameObject.Find("Network");
         guivisable = true;
         resetgame();

@@ -88,9 +88,9 @@ public class p2raycasting : MonoBehaviour
         attached = false;
         if (Physics.Raycast(transform.position, transform.forward, out hit, float.PositiveInfinity))
         {
-            // Matches colliders whose object name starts with "level"; the length check keeps
+            // Matches colliders named "level" and a number from index 6; the length check keeps
             // Substring from throwing on shorter names.
-            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", RuntimeServices.GetProperty(RuntimeServices.GetProperty(RuntimeServices.GetProperty(hit.collider, "transform"), "name"), "length"), 5)) && RuntimeServices.EqualityOperator(RuntimeServices.Invoke(RuntimeServices.GetProperty(RuntimeServices.GetProperty(hit.collider, "transform"), "name"), "Substring", new object[] { 0, 5 }), "level"))
+            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", RuntimeServices.GetProperty(RuntimeServices.GetProperty(RuntimeServices.GetProperty(hit.collider, "transform"), "name"), "length"), 7)) && RuntimeServices.EqualityOperator(RuntimeServices.Invoke(RuntimeServices.GetProperty(RuntimeServices.GetProperty(hit.collider, "transform"), "name"), "Substring", new object[] { 0, 5 }), "level"))
             {
                 drawfrom = transform.position;
                 drawto = hit.point;

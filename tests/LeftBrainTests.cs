@@ -62,11 +62,13 @@ public class LeftBrainTests
 		Assert.Equal("When I was young, I was ambitious.", logic.textbox);
 		s.Run("step 3");
 		Assert.Equal(-3, logic.changeroom);
-		// The black screen shows the story's line, then clears it for the fade up.
-		s.Run("step 11");
+		// The black screen shows the story's line until Jump, after a second, or five seconds.
+		s.Run("step 11", "button Jump down");
 		Assert.Equal(-5, logic.changeroom);
 		Assert.Equal("When I was young, I was ambitious.", Session.Get<TextMesh>("progtextbox").text);
-		s.Run("step 26");
+		s.Run("step 40");
+		Assert.Equal(-5, logic.changeroom);
+		s.Run("step 12", "button Jump up");
 		Assert.Equal(-6, logic.changeroom);
 		Assert.Equal("", Session.Get<TextMesh>("progtextbox").text);
 		s.Run("step 20");
@@ -131,8 +133,7 @@ public class LeftBrainTests
 		Session s = Session.LeftBrain();
 		s.Run("set \"First Person Controller\" FPSWalker resetidletime 179.99", "step 3");
 		Assert.Equal(new[] { "Left Brain: p1idle,1" }, Session.Lines());
-		// Only a diagonal walk is fast enough to count as moving.
-		s.Run("axis Vertical 1", "axis Horizontal 1", "step 3");
+		s.Run("axis Vertical 1", "step 3");
 		Assert.Equal(new[] { "Left Brain: p1idle,1", "Left Brain: p1idle,0" }, Session.Lines());
 	}
 

@@ -50,6 +50,9 @@ public class LightAndSoundTests
 		GameObject song = GameObject.Find("CurrentSong");
 		Assert.Equal("song 2", song.GetComponent<AudioSource>().clip.name);
 		Assert.Same(GameObject.Find("GlobalGameLogic").transform, song.transform.parent);
+		// Every track but 5 loops.
+		s.Run("step 3001");
+		Assert.True(song.GetComponent<AudioSource>().isPlaying);
 		music.playmusic(2);
 		Assert.Same(song, GameObject.Find("CurrentSong"));
 		music.playmusic(5);

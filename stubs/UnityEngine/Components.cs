@@ -23,11 +23,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
+		public bool loop;
 		float playStart = -1;
 
 		public bool isPlaying
 		{
-			get { return playStart >= 0 && (clip == null || World.time - playStart < clip.length); }
+			get { return playStart >= 0 && (clip == null || loop || World.time - playStart < clip.length); }
 		}
 
 		public void Play()
