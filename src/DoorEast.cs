@@ -5,12 +5,6 @@ using UnityScript.Lang;
 [Serializable]
 public class DoorEast : MonoBehaviour
 {
-    
-    
-    public DoorEast()
-    {
-    }
-    
     public void OnTriggerEnter()
     {
         // Sends door code 3; the door scripts differ only in this number.
@@ -20,9 +14,4 @@ public class DoorEast : MonoBehaviour
         // Destroying the door stops any further triggers.
         Destroy(this.gameObject);
     }
-    
-    public void Main()
-    {
-    }
-    
 }

@@ -5,12 +5,6 @@ using UnityScript.Lang;
 [Serializable]
 public class DoorNorth : MonoBehaviour
 {
-    
-    
-    public DoorNorth()
-    {
-    }
-    
     public void OnTriggerEnter()
     {
         // Sends door code 0; the door scripts differ only in this number.
@@ -20,9 +14,4 @@ public class DoorNorth : MonoBehaviour
         // Destroying the door stops any further triggers.
         Destroy(this.gameObject);
     }
-    
-    public void Main()
-    {
-    }
-    
 }

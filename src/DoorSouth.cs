@@ -5,12 +5,6 @@ using UnityScript.Lang;
 [Serializable]
 public class DoorSouth : MonoBehaviour
 {
-    
-    
-    public DoorSouth()
-    {
-    }
-    
     public void OnTriggerEnter()
     {
         // Sends door code 1; the door scripts differ only in this number.
@@ -20,9 +14,4 @@ public class DoorSouth : MonoBehaviour
         // Destroying the door stops any further triggers.
         Destroy(this.gameObject);
     }
-    
-    public void Main()
-    {
-    }
-    
 }

@@ -5,12 +5,6 @@ using UnityScript.Lang;
 [Serializable]
 public class DoorWest : MonoBehaviour
 {
-    
-    
-    public DoorWest()
-    {
-    }
-    
     public void OnTriggerEnter()
     {
         // Sends door code 2; the door scripts differ only in this number.
@@ -20,9 +14,4 @@ public class DoorWest : MonoBehaviour
         // Destroying the door stops any further triggers.
         Destroy(this.gameObject);
     }
-    
-    public void Main()
-    {
-    }
-    
 }

@@ -69,8 +69,4 @@ public class FPSWalker : MonoBehaviour {
 			}
 		}
 	}
-
-	public void Main() {
-	}
-
 }

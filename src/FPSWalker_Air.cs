@@ -179,8 +179,4 @@ public class FPSWalker_Air : MonoBehaviour {
 			}
 		}
 	}
-
-	public void Main() {
-	}
-
 }

@@ -131,8 +131,4 @@ public class FPSWalker_Clockwork : MonoBehaviour {
 			}
 		}
 	}
-
-	public void Main() {
-	}
-
 }

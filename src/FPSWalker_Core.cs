@@ -180,8 +180,4 @@ public class FPSWalker_Core : MonoBehaviour {
 			}
 		}
 	}
-
-	public void Main() {
-	}
-
 }

@@ -128,8 +128,4 @@ public class FPSWalker_Interior : MonoBehaviour {
 			}
 		}
 	}
-
-	public void Main() {
-	}
-
 }

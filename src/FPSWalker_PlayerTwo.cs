@@ -172,6 +172,4 @@ public class FPSWalker_PlayerTwo : MonoBehaviour
 			}
 		}
 	}
-	
-	public void Main(){}
 }

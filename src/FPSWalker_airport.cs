@@ -150,6 +150,4 @@ public class FPSWalker_airport : MonoBehaviour
 			}
 		}
 	}
-	
-	public void Main(){}
 }

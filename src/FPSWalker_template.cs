@@ -129,6 +129,4 @@ public class FPSWalker_template : MonoBehaviour
 			}
 		}
 	}
-	
-	public void Main(){}
 }

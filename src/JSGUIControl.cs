@@ -7,9 +7,6 @@ public class JSGUIControl : MonoBehaviour
     
     
     private HierachySwitcher hierachySwitcher = null;
-    public JSGUIControl()
-    {
-    }
     
     public void Start()
     {
@@ -31,9 +28,4 @@ public class JSGUIControl : MonoBehaviour
         }
         GUILayout.Label("the camera only draws layer 0. :)");
     }
-    
-    public void Main()
-    {
-    }
-    
 }

@@ -90,9 +90,4 @@ public class MouseLook : MonoBehaviour
         }
         return Mathf.Clamp(angle, min, max);
     }
-    
-    public void Main()
-    {
-    }
-    
 }

@@ -162,9 +162,4 @@ public class NetworkListen : MonoBehaviour
             }
         }
     }
-    
-    public void Main()
-    {
-    }
-    
 }

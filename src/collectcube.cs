@@ -24,6 +24,4 @@ public class collectcube : MonoBehaviour
 		gamelogic.GetComponent<gamelogic>().getcube(thiscube);
 		Destroy(this.gameObject);
 	}
-	
-	public void Main(){}
 }

@@ -32,8 +32,4 @@ public class collectkey : UnityEngine.MonoBehaviour
     public void FixedUpdate()
     {
     }
-
-    public void Main()
-    {
-    }
 }

@@ -41,8 +41,4 @@ public class collectlevel : UnityEngine.MonoBehaviour
     public void FixedUpdate()
     {
     }
-
-    public void Main()
-    {
-    }
 }

@@ -118,8 +118,4 @@ public class cursorlogic : UnityEngine.MonoBehaviour
     public void update()
     {
     }
-
-    public void Main()
-    {
-    }
 }

@@ -43,8 +43,4 @@ public class doorlockerscript : UnityEngine.MonoBehaviour
         // The Logic object is found once in Awake, so it must exist before this script wakes.
         logic = ((p2_gamelogic)(UnityEngine.GameObject.Find("Logic").GetComponent("p2_gamelogic")));
     }
-
-    public void Main()
-    {
-    }
 }

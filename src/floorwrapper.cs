@@ -31,8 +31,4 @@ public class floorwrapper : UnityEngine.MonoBehaviour
             --springtimer;
         }
     }
-
-    public void Main()
-    {
-    }
 }

@@ -21,6 +21,4 @@ public class gamecompete : MonoBehaviour
 		gamelogic.GetComponent<gamelogic>().triggerendgame();
 		Destroy(this.gameObject);
 	}
-
-	public void Main(){}
 }

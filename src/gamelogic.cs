@@ -960,8 +960,4 @@ public class gamelogic : MonoBehaviour
 		Application.LoadLevel(checked(currentroom + 1));
 		changeroom = -1;
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -25,8 +25,4 @@ public class opendoor : UnityEngine.MonoBehaviour
     public void FixedUpdate()
     {
     }
-
-    public void Main()
-    {
-    }
 }

@@ -972,8 +972,4 @@ public class p2_gamelogic : MonoBehaviour
 			}
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -103,8 +103,4 @@ public class p2globallogic : MonoBehaviour
         // MouseLook reads the sensitivity from gamelogic.
         gamelogic.globalsensitivity = globalsensitivity;
     }
-
-    public void Main()
-    {
-    }
 }

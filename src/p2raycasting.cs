@@ -107,8 +107,4 @@ public class p2raycasting : MonoBehaviour
             }
         }
     }
-
-    public void Main()
-    {
-    }
 }

@@ -33,8 +33,4 @@ public class playsounds : MonoBehaviour
         Destroy(gameObject, audioClip.length);
         return source;
     }
-
-    public void Main()
-    {
-    }
 }

@@ -41,8 +41,4 @@ public class resetgrid : MonoBehaviour
         transform.localPosition = new Vector3(transform.localPosition.x, l, transform.localPosition.z);
         if (springtimer > 0) springtimer -= 1;
     }
-
-    public void Main()
-    {
-    }
 }

@@ -31,8 +31,4 @@ public class superspringboard : MonoBehaviour
     {
         if (springtimer > 0) springtimer -= 1;
     }
-
-    public void Main()
-    {
-    }
 }

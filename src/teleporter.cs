@@ -11,8 +11,4 @@ public class teleporter : MonoBehaviour
         // player.
         UnityRuntimeServices.Invoke(GameObject.Find("First Person Controller").GetComponent("FPSWalker_PlayerTwo"), "teleport", new object[] {  }, typeof(MonoBehaviour));
     }
-
-    public void Main()
-    {
-    }
 }

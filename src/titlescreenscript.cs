@@ -16,8 +16,4 @@ public class titlescreenscript : MonoBehaviour
         if (GUI.Button(new Rect(150, Screen.height - 60, 120, 20), "Start Right Brain")) Application.LoadLevel(18);
         if (GUI.Button(new Rect(60, Screen.height - 30, 160, 20), "Quit")) Application.Quit();
     }
-
-    public void Main()
-    {
-    }
 }

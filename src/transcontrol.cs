@@ -26,8 +26,4 @@ public class transcontrol : MonoBehaviour
         if (!(rcam < 255)) rcam = 255;
         transitioncamera.backgroundColor = new Color(rcam / 255, 0, 0, 1);
     }
-
-    public void Main()
-    {
-    }
 }
