@@ -48,7 +48,7 @@ public class FPSWalker_PlayerTwo : MonoBehaviour
 
 	public void teleport()
 	{
-		transform.position = new Vector3(7.544734f*-1, 0, 1.242565f);
+		transform.position = new Vector3(-7.544734f, 0, 1.242565f);
 		transform.rotation = Quaternion.identity;
 	}
 

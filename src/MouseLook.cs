@@ -80,7 +80,7 @@ public class MouseLook : MonoBehaviour
     /// </summary>
     public static float ClampAngle(float angle, float min, float max)
     {
-        if (angle < 360 * -1)
+        if (angle < -360)
         {
             angle += 360;
         }

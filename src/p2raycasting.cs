@@ -59,7 +59,7 @@ public class p2raycasting : MonoBehaviour
         {
             face = EAST;
         }
-        else if (v.x < 0.5 * -1)
+        else if (v.x < -0.5)
         {
             face = WEST;
         }
@@ -67,7 +67,7 @@ public class p2raycasting : MonoBehaviour
         {
             face = UP;
         }
-        else if (v.y < 0.5 * -1)
+        else if (v.y < -0.5)
         {
             face = DOWN;
         }
@@ -75,7 +75,7 @@ public class p2raycasting : MonoBehaviour
         {
             face = NORTH;
         }
-        else if (v.z < 0.5 * -1)
+        else if (v.z < -0.5)
         {
             face = SOUTH;
         }
