@@ -202,28 +202,28 @@ public class gamelogic : MonoBehaviour
 		// Each pos entry is keyed by a direction constant: x, y and z give the spawn point for
 		// arriving through that door and w gives the facing in degrees, which setroomposition
 		// truncates into roomdir.
-		UnityRuntimeServices.Invoke(room[0], "init", new object[8] { "airport", 2, 106, 214, 0, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[0], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[AIRPORT], "init", new object[8] { "airport", 2, 106, 214, 0, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[AIRPORT], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-30f, 24f, -100f, 0f)
 		});
-		RuntimeServices.SetSlice(room[0], "pos", new object[2]
+		RuntimeServices.SetSlice(room[AIRPORT], "pos", new object[2]
 		{
 			WEST,
 			new Vector4(40.29f, 13.57f, -32.05f, 265f)
 		});
-		RuntimeServices.SetSlice(room[0], "pos", new object[2]
+		RuntimeServices.SetSlice(room[AIRPORT], "pos", new object[2]
 		{
 			EAST,
 			new Vector4(-100.64f, 2.838f, -40.73f, 90f)
 		});
-		RuntimeServices.SetSlice(room[0], "pos", new object[2]
+		RuntimeServices.SetSlice(room[AIRPORT], "pos", new object[2]
 		{
 			UP,
 			new Vector4(-21.03f, 35.44f, -29.97f, 275f)
 		});
-		RuntimeServices.SetSlice(room[0], "pos", new object[2]
+		RuntimeServices.SetSlice(room[AIRPORT], "pos", new object[2]
 		{
 			DOWN,
 			new Vector4(-17.14f, 6.74f, -15.94f, 195f)
@@ -231,192 +231,192 @@ public class gamelogic : MonoBehaviour
 		// The six setdoors flags follow the direction constants in order NORTH, SOUTH, WEST, EAST,
 		// UP, DOWN, so this marks every door but SOUTH as present.
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[AIRPORT], "setdoors", new object[6] { 1, 0, 1, 1, 1, 1 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[1], "init", new object[8] { "city", 2, 133, 13, 13, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[1], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[CITY], "init", new object[8] { "city", 2, 133, 13, 13, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[CITY], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-27f, 3.8f, -2.132f, 180f)
 		});
-		RuntimeServices.SetSlice(room[1], "pos", new object[2]
+		RuntimeServices.SetSlice(room[CITY], "pos", new object[2]
 		{
 			SOUTH,
 			new Vector4(-27f, 3.8f, -50.29f, 0f)
 		});
-		RuntimeServices.SetSlice(room[1], "pos", new object[2]
+		RuntimeServices.SetSlice(room[CITY], "pos", new object[2]
 		{
 			WEST,
 			new Vector4(-72.5f, 13.14f, -27.33f, 90f)
 		});
-		RuntimeServices.SetSlice(room[1], "pos", new object[2]
+		RuntimeServices.SetSlice(room[CITY], "pos", new object[2]
 		{
 			EAST,
 			new Vector4(17.23f, 13.14f, -27.33f, 270f)
 		});
-		RuntimeServices.SetSlice(room[1], "pos", new object[2]
+		RuntimeServices.SetSlice(room[CITY], "pos", new object[2]
 		{
 			UP,
 			new Vector4(-27.015f, 26.24f, -27.65f, 0f)
 		});
-		RuntimeServices.SetSlice(room[1], "pos", new object[2]
+		RuntimeServices.SetSlice(room[CITY], "pos", new object[2]
 		{
 			DOWN,
 			new Vector4(-27.015f, -29.25f, -27.65f, 0f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[CITY], "setdoors", new object[6] { 1, 1, 1, 1, 1, 1 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[2], "init", new object[8] { "forest", 0, 0, 214, 0, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[2], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[FOREST], "init", new object[8] { "forest", 0, 0, 214, 0, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[FOREST], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-0.958f, -0.853f, 0.946f, 180f)
 		});
-		RuntimeServices.SetSlice(room[2], "pos", new object[2]
+		RuntimeServices.SetSlice(room[FOREST], "pos", new object[2]
 		{
 			WEST,
 			new Vector4(-34.96f, -9.733f, -39.02f, 90f)
 		});
-		RuntimeServices.SetSlice(room[2], "pos", new object[2]
+		RuntimeServices.SetSlice(room[FOREST], "pos", new object[2]
 		{
 			EAST,
 			new Vector4(32.428f, -9.733f, -39.02f, 270f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[FOREST], "setdoors", new object[6] { 1, 0, 1, 1, 0, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[3], "init", new object[8] { "graveyard", 1, 214, 5, 0, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[3], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[GRAVEYARD], "init", new object[8] { "graveyard", 1, 214, 5, 0, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[GRAVEYARD], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-12.39f, 1.9f, 41.41f, 180f)
 		});
-		RuntimeServices.SetSlice(room[3], "pos", new object[2]
+		RuntimeServices.SetSlice(room[GRAVEYARD], "pos", new object[2]
 		{
 			DOWN,
 			new Vector4(-12.36f, 6.15f, -18.795f, 0f)
 		});
-		RuntimeServices.SetSlice(room[3], "pos", new object[2]
+		RuntimeServices.SetSlice(room[GRAVEYARD], "pos", new object[2]
 		{
 			EAST,
 			new Vector4(6.3318f, 6.15f, -16.10832f, 270f)
 		});
-		RuntimeServices.SetProperty(room[3], "jumpenter", true);
+		RuntimeServices.SetProperty(room[GRAVEYARD], "jumpenter", true);
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[GRAVEYARD], "setdoors", new object[6] { 1, 0, 0, 1, 0, 1 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[4], "init", new object[8] { "icebridge", 2, 0, 10, 214, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[4], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[ICEBRIDGE], "init", new object[8] { "icebridge", 2, 0, 10, 214, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[ICEBRIDGE], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(13.69f, 3.05f, -5.63f, 270f)
 		});
-		RuntimeServices.SetSlice(room[4], "pos", new object[2]
+		RuntimeServices.SetSlice(room[ICEBRIDGE], "pos", new object[2]
 		{
 			SOUTH,
 			new Vector4(-105.36f, 3.05f, -4.93f, 90f)
 		});
-		RuntimeServices.SetSlice(room[4], "pos", new object[2]
+		RuntimeServices.SetSlice(room[ICEBRIDGE], "pos", new object[2]
 		{
 			DOWN,
 			new Vector4(-55.73f, 4.05f, -8.9f, 0f)
 		});
-		RuntimeServices.SetProperty(room[4], "jumpenter", true);
+		RuntimeServices.SetProperty(room[ICEBRIDGE], "jumpenter", true);
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[ICEBRIDGE], "setdoors", new object[6] { 1, 1, 0, 0, 0, 1 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[5], "init", new object[8] { "prison", 2, 176, 29, 0, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[5], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[PRISON], "init", new object[8] { "prison", 2, 176, 29, 0, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[PRISON], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-40f, 23.05f, 23.32f, 180f)
 		});
-		RuntimeServices.SetSlice(room[5], "pos", new object[2]
+		RuntimeServices.SetSlice(room[PRISON], "pos", new object[2]
 		{
 			SOUTH,
 			new Vector4(-40f, 23.05f, -77.7f, 0f)
 		});
-		RuntimeServices.SetSlice(room[5], "pos", new object[2]
+		RuntimeServices.SetSlice(room[PRISON], "pos", new object[2]
 		{
 			WEST,
 			new Vector4(-76.36f, 3.05f, -40f, 90f)
 		});
-		RuntimeServices.SetSlice(room[5], "pos", new object[2]
+		RuntimeServices.SetSlice(room[PRISON], "pos", new object[2]
 		{
 			EAST,
 			new Vector4(-3.21f, 3.05f, -40f, 270f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[PRISON], "setdoors", new object[6] { 1, 1, 1, 1, 0, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[6], "init", new object[8] { "ruins", 2, 99, 24, 142, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[6], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[RUINS], "init", new object[8] { "ruins", 2, 99, 24, 142, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[RUINS], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-16.26f, 2.1f, -60.68f, 0f)
 		});
-		RuntimeServices.SetSlice(room[6], "pos", new object[2]
+		RuntimeServices.SetSlice(room[RUINS], "pos", new object[2]
 		{
 			SOUTH,
 			new Vector4(-16.26f, 2.1f, 24.92f, 180f)
 		});
-		RuntimeServices.SetSlice(room[6], "pos", new object[2]
+		RuntimeServices.SetSlice(room[RUINS], "pos", new object[2]
 		{
 			WEST,
 			new Vector4(16.94f, 2.1f, -14.09f, 270f)
 		});
-		RuntimeServices.SetSlice(room[6], "pos", new object[2]
+		RuntimeServices.SetSlice(room[RUINS], "pos", new object[2]
 		{
 			EAST,
 			new Vector4(-44.49f, 2.1f, -18.5f, 90f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[RUINS], "setdoors", new object[6] { 1, 1, 1, 1, 0, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[7], "init", new object[8] { "well", 2, 20, 214, 0, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[7], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[WELL], "init", new object[8] { "well", 2, 20, 214, 0, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[WELL], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(3.867629f, -18.29106f, 26.71621f, 180f)
 		});
-		RuntimeServices.SetSlice(room[7], "pos", new object[2]
+		RuntimeServices.SetSlice(room[WELL], "pos", new object[2]
 		{
 			SOUTH,
 			new Vector4(-0.3334972f, -18.29106f, -21.32732f, 0f)
 		});
-		RuntimeServices.SetSlice(room[7], "pos", new object[2]
+		RuntimeServices.SetSlice(room[WELL], "pos", new object[2]
 		{
 			UP,
 			new Vector4(-2.234168f, -14.69871f, -7.895303f, 0f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[WELL], "setdoors", new object[6] { 1, 1, 0, 0, 1, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[8], "init", new object[8] { "x_ancient", 1, 255, 0, 0, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[8], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[X_ANCIENT], "init", new object[8] { "x_ancient", 1, 255, 0, 0, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[X_ANCIENT], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-45.95f, 2.05f, -27f, 180f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[X_ANCIENT], "setdoors", new object[6] { 1, 0, 0, 0, 0, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[9], "init", new object[8] { "x_apartment", 0, 5, 0, 214, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[9], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[X_APARTMENT], "init", new object[8] { "x_apartment", 0, 5, 0, 214, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[X_APARTMENT], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-10.45f, 1.5f, 1.45f, 180f)
 		});
-		RuntimeServices.SetSlice(room[9], "pos", new object[2]
+		RuntimeServices.SetSlice(room[X_APARTMENT], "pos", new object[2]
 		{
 			EAST,
 			new Vector4(4.97f, 1.5f, -29.38f, 270f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[X_APARTMENT], "setdoors", new object[6] { 1, 0, 0, 1, 0, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[10], "init", new object[8] { "x_train", 1, 122, 93, 14, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[10], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[X_TRAIN], "init", new object[8] { "x_train", 1, 122, 93, 14, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[X_TRAIN], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-25.74f, 1.3f, -3.55f, 270f)
 		});
-		RuntimeServices.SetSlice(room[10], "pos", new object[2]
+		RuntimeServices.SetSlice(room[X_TRAIN], "pos", new object[2]
 		{
 			SOUTH,
 			new Vector4(-76.5f, 1.3f, -3.52f, 90f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[X_TRAIN], "setdoors", new object[6] { 1, 1, 0, 0, 0, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[11], "init", new object[8] { "airroom", 3, 255, 255, 0, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[11], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[AIRROOM], "init", new object[8] { "airroom", 3, 255, 255, 0, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[AIRROOM], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(-3.091982f, -42.16359f, 295.8552f, 180f)
 		});
 		UnityRuntimeServices.Invoke(networkgrid.networkroom[AIRROOM], "setdoors", new object[6] { 0, 0, 0, 0, 0, 0 }, typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke(room[12], "init", new object[8] { "core", 4, 128, 128, 128, 255, 255, 255 }, typeof(MonoBehaviour));
-		RuntimeServices.SetSlice(room[12], "pos", new object[2]
+		UnityRuntimeServices.Invoke(room[CORE], "init", new object[8] { "core", 4, 128, 128, 128, 255, 255, 255 }, typeof(MonoBehaviour));
+		RuntimeServices.SetSlice(room[CORE], "pos", new object[2]
 		{
 			NORTH,
 			new Vector4(60.07f, 57.81f, 137.13f, 90f)

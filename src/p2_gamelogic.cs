@@ -163,7 +163,7 @@ public class p2_gamelogic : MonoBehaviour
 		p2_gamelogic p2_gamelogic = this;
 		p2_gamelogic.movegrid = 1;
 		// Twelve equal slots on the ring: 2π/12 ≈ 0.5236 rad apart.
-		float num = (float)2 * 3.14159274f / 12f;
+		float num = 2 * Mathf.PI / 12f;
 		for (int i = 0; i < 12; i++)
 		{
 			// Slot i sits at radius 18 and height -4.76 - 88 = -92.76. For example, i = 3 gives
@@ -255,7 +255,7 @@ public class p2_gamelogic : MonoBehaviour
 		RuntimeServices.SetProperty(this.level[this.WELL], "discovered", true);
 		RuntimeServices.SetProperty(this.level[this.X_ANCIENT], "discovered", true);
 		// The first 12 level cubes go on a ring of radius 10 at y = -4.76, 30° apart.
-		num2 = (float)2 * 3.14159274f / 12f;
+		num2 = 2 * Mathf.PI / 12f;
 		for (num = 0; num < 12; num++)
 		{
 			UnityRuntimeServices.Invoke(this.level[num], "setoutsidepos", new object[]
@@ -265,7 +265,7 @@ public class p2_gamelogic : MonoBehaviour
 			UnityRuntimeServices.Invoke(this.level[num], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
 		// Keys 0..6 are spaced evenly on their ring, 2π/7 apart.
-		num2 = (float)2 * 3.14159274f / 7f;
+		num2 = 2 * Mathf.PI / 7f;
 		for (num = 0; num < 7; num++)
 		{
 			UnityRuntimeServices.Invoke(this.keys[num], "setoutsidepos", new object[]
@@ -431,9 +431,10 @@ public class p2_gamelogic : MonoBehaviour
 		this.networkgrid.networkobj = (NetworkListen)GameObject.Find("NetworkListen").GetComponent("NetworkListen");
 		// The starting link joins the NORTH doors of X_ANCIENT and ICEBRIDGE.
 		this.networkgrid.setdoor(this.X_ANCIENT, this.NORTH, this.ICEBRIDGE, this.NORTH);
-		// -1 means nothing is held. LateUpdate, Update and the collect methods all test for > -1.
-		this.levelholding = -1;
-		this.keyholding = -1;
+		// INACTIVE means nothing is held. LateUpdate, Update and the collect methods all test for
+		// > INACTIVE.
+		this.levelholding = this.INACTIVE;
+		this.keyholding = this.INACTIVE;
 	}
 
 	/// <summary>
@@ -489,7 +490,7 @@ public class p2_gamelogic : MonoBehaviour
 		{
 			0
 		}, typeof(MonoBehaviour));
-		this.keyholding = -1;
+		this.keyholding = this.INACTIVE;
 		this.soundeffects.playeffect(2);
 	}
 
@@ -499,7 +500,7 @@ public class p2_gamelogic : MonoBehaviour
 	/// </summary>
 	public void collectkey(int t)
 	{
-		if (this.keyholding > -1)
+		if (this.keyholding > this.INACTIVE)
 		{
 			RuntimeServices.SetProperty(this.keys[this.keyholding], "discovered", true);
 			UnityRuntimeServices.Invoke(this.keys[this.keyholding], "outofplay", new object[0], typeof(MonoBehaviour));
@@ -532,7 +533,7 @@ public class p2_gamelogic : MonoBehaviour
 	{
 		// The previous index is saved before levelholding is overwritten, so the old cube can
 		// still be released.
-		if (this.levelholding > -1)
+		if (this.levelholding > this.INACTIVE)
 		{
 			int num = this.levelholding;
 			if (!RuntimeServices.ToBool(RuntimeServices.GetProperty(this.level[t], "ingrid")))
@@ -753,7 +754,7 @@ public class p2_gamelogic : MonoBehaviour
 	/// </summary>
 	public void LateUpdate()
 	{
-		if (this.levelholding > -1)
+		if (this.levelholding > this.INACTIVE)
 		{
 			// The held cube floats 2 ahead, 0.5 down and 1 to the left, measured from the
 			// inventory camera's position along the player's axes.
@@ -777,7 +778,7 @@ public class p2_gamelogic : MonoBehaviour
 				90
 			}, typeof(MonoBehaviour));
 		}
-		if (this.keyholding > -1)
+		if (this.keyholding > this.INACTIVE)
 		{
 			// The held key sits 1 to the right instead, relative to the player camera.
 			Vector3 vector2 = this.playerobj.transform.position + this.playerobj.transform.forward * 2f - this.playerobj.transform.up * 0.5f + this.playerobj.transform.right * 1f;
@@ -869,7 +870,7 @@ public class p2_gamelogic : MonoBehaviour
 		// Placement depends on cursoractive.
 		if (this.raycaster.attached)
 		{
-			if (RuntimeServices.ToBool(RuntimeServices.GetProperty(this.level[this.raycaster.level], "ingrid")) && this.levelholding > -1)
+			if (RuntimeServices.ToBool(RuntimeServices.GetProperty(this.level[this.raycaster.level], "ingrid")) && this.levelholding > this.INACTIVE)
 			{
 				this.cursor.show();
 				this.cursor.movecursor((Vector3)RuntimeServices.GetProperty(RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.level[this.raycaster.level], "casing"), "transform"), "position"), this.raycaster.face);
@@ -947,7 +948,7 @@ public class p2_gamelogic : MonoBehaviour
 					{
 						0
 					}, typeof(MonoBehaviour));
-					this.levelholding = -1;
+					this.levelholding = this.INACTIVE;
 					RuntimeServices.SetProperty(this.crosshair.GetComponent("GUITexture"), "active", false);
 					p2_gamelogic.checkprogression();
 				}
