@@ -144,19 +144,16 @@ public class FPSWalker_Core : MonoBehaviour {
 		
 		// For testing, if the camera falls into the void, we're going to store our starting point and return to it.
 		if( transform.position.y < -120 ) {
-			int temptransx = xpos;
 			Vector3 temppos = transform.position;
-			temppos.x = temptransx;
+			temppos.x = xpos;
 			transform.position = temppos;
 			
-			int temptransy = ypos;
 			temppos = transform.position;
-			temppos.y = temptransy;
+			temppos.y = ypos;
 			transform.position = temppos;
 			
-			int temptransz = zpos;
 			temppos = transform.position;
-			temppos.z = temptransz;
+			temppos.z = zpos;
 			transform.position = temppos;
 		}
 		

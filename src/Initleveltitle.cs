@@ -9,30 +9,24 @@ public class Initleveltitle : MonoBehaviour
 		int i = 0;
 		int j = 0;
 		int k = 0;
-		checked
+		GameObject o = null;
+		// Same 125-piece grid as the level, but built from the title prefab.
+		while (k < 5)
 		{
-			Vector3 v = new Vector3(0f, 0f, 0f);
-			GameObject o = null;
-			k = 0;
-			// Same 125-piece grid as the level, but built from the title prefab.
-			while (k < 5)
+			j = 0;
+			while (j < 5)
 			{
-				j = 0;
-				while (j < 5)
+				i = 0;
+				while (i < 5)
 				{
-					i = 0;
-					while (i < 5)
-					{
-						v = new Vector3(i * 50, j * 50, k * 50);
-						o = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("titleconnection"));
-						o.transform.position = v;
-						o.transform.localScale = new Vector3(500f, 500f, 500f);
-						i++;
-					}
-					j++;
+					o = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("titleconnection"));
+					o.transform.position = new Vector3(i * 50, j * 50, k * 50);
+					o.transform.localScale = new Vector3(500f, 500f, 500f);
+					i++;
 				}
-				k++;
+				j++;
 			}
+			k++;
 		}
 	}
 }

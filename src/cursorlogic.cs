@@ -28,7 +28,7 @@ public class cursorlogic : UnityEngine.MonoBehaviour
     public void Awake()
     {
         cursormodel = UnityEngine.GameObject.Find("cursor");
-        cursormodelmesh = ((UnityEngine.MeshRenderer)(UnityEngine.GameObject.Find("cursor_mesh").GetComponent(typeof(UnityEngine.MeshRenderer))));
+        cursormodelmesh = (UnityEngine.MeshRenderer)UnityEngine.GameObject.Find("cursor_mesh").GetComponent(typeof(UnityEngine.MeshRenderer));
         cursoractive = false;
     }
 
@@ -63,7 +63,7 @@ public class cursorlogic : UnityEngine.MonoBehaviour
         {
             // West and east faces turn the cursor 90 degrees about the vertical axis; up and down
             // turn it about the x axis.
-            cursormodel.transform.Rotate(UnityEngine.Vector3.up, (float)90);
+            cursormodel.transform.Rotate(UnityEngine.Vector3.up, 90);
             p = cursormodel.transform.position;
             p.x -= 0.5f;
             p.y -= 0.5f;
@@ -72,7 +72,7 @@ public class cursorlogic : UnityEngine.MonoBehaviour
         }
         else if (t == EAST)
         {
-            cursormodel.transform.Rotate(UnityEngine.Vector3.up, (float)90);
+            cursormodel.transform.Rotate(UnityEngine.Vector3.up, 90);
             p = cursormodel.transform.position;
             p.x += 0.6f;
             p.y -= 0.5f;
@@ -81,7 +81,7 @@ public class cursorlogic : UnityEngine.MonoBehaviour
         }
         else if (t == UP)
         {
-            cursormodel.transform.Rotate(UnityEngine.Vector3.right, (float)90);
+            cursormodel.transform.Rotate(UnityEngine.Vector3.right, 90);
             p = cursormodel.transform.position;
             p.x += 0.5f;
             p.y += 0.5f;
@@ -90,7 +90,7 @@ public class cursorlogic : UnityEngine.MonoBehaviour
         }
         else if (t == DOWN)
         {
-            cursormodel.transform.Rotate(UnityEngine.Vector3.right, (float)90);
+            cursormodel.transform.Rotate(UnityEngine.Vector3.right, 90);
             p = cursormodel.transform.position;
             p.x += 0.5f;
             p.y -= 0.6f;

@@ -41,6 +41,6 @@ public class doorlockerscript : UnityEngine.MonoBehaviour
     public void Awake()
     {
         // The Logic object is found once in Awake, so it must exist before this script wakes.
-        logic = ((p2_gamelogic)(UnityEngine.GameObject.Find("Logic").GetComponent("p2_gamelogic")));
+        logic = (p2_gamelogic)UnityEngine.GameObject.Find("Logic").GetComponent("p2_gamelogic");
     }
 }

@@ -506,10 +506,9 @@ public class gamelogic : MonoBehaviour
 
 	public void getdoorposition(int t1, int t2)
 	{
-		gamelogic gamelogic2 = this;
 		// Reads pos for room t1 and door t2 and uses it to set the spawn point and facing for the
 		// next load.
-		gamelogic2.setroomposition((Vector4)RuntimeServices.GetSlice(room[t1], "pos", new object[1] { t2 }));
+		setroomposition((Vector4)RuntimeServices.GetSlice(room[t1], "pos", new object[1] { t2 }));
 	}
 
 	/// <summary>
@@ -643,7 +642,6 @@ public class gamelogic : MonoBehaviour
 	/// </summary>
 	public void usedoor(int t1)
 	{
-		gamelogic gamelogic2 = this;
 		if (progressionmode > -1)
 		{
 			if (currentroom == X_ANCIENT && progressionplace == 0)
@@ -663,7 +661,7 @@ public class gamelogic : MonoBehaviour
 			else if (progressionplace > 0)
 			{
 				musiccontrol.playmusic(3);
-				changeroom = gamelogic2.getprogroom(progressionmode, progressionplace);
+				changeroom = getprogroom(progressionmode, progressionplace);
 				changedoor = NORTH;
 				progressionplace = checked(progressionplace + 1);
 				if (changeroom == AIRROOM)
@@ -744,7 +742,6 @@ public class gamelogic : MonoBehaviour
 
 	public void FixedUpdate()
 	{
-		gamelogic gamelogic2 = this;
 		// Either R, or joystick buttons 4 to 7 held together, must be held for 3 seconds of fixed
 		// steps.
 		if (Input.GetKey(KeyCode.R) || (Input.GetKey(KeyCode.Joystick1Button4) && Input.GetKey(KeyCode.Joystick1Button5) && Input.GetKey(KeyCode.Joystick1Button6) && Input.GetKey(KeyCode.Joystick1Button7)))
@@ -761,7 +758,7 @@ public class gamelogic : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(GameObject.Find("NetworkListen").GetComponent("NetworkListen"), "sendcommand", new object[1] { "hardreset,0" }, typeof(MonoBehaviour));
 			musiccontrol.playmusic(-1);
-			gamelogic2.resetgame();
+			resetgame();
 		}
 		if (gamecomplete)
 		{
@@ -772,16 +769,16 @@ public class gamelogic : MonoBehaviour
 			{
 				musiccontrol.playmusic(-1);
 				gamecomplete = false;
-				gamelogic2.resetgame();
+				resetgame();
 			}
 		}
 		if (Input.GetKey(KeyCode.F5))
 		{
-			gamelogic2.hidenetworkgui();
+			hidenetworkgui();
 		}
 		if (Input.GetKey(KeyCode.F10))
 		{
-			gamelogic2.shownetworkgui();
+			shownetworkgui();
 		}
 		// A press applies one change and then locks for 4 steps. While any of these keys stays
 		// down the counter is set back to 2 each step, so holding a key never repeats. Sensitivity
@@ -834,7 +831,7 @@ public class gamelogic : MonoBehaviour
 			// switched to mode 1 and the move waits until its range reaches 0.
 			if (lightcontrol == null)
 			{
-				gamelogic2.getdoorposition(changeroom, changedoor);
+				getdoorposition(changeroom, changedoor);
 				// Scene build indices are the room number plus one, so room 0 is scene 1. The
 				// transition scene sits at index 14, outside that range.
 				Application.LoadLevel(checked(changeroom + 1));
@@ -846,7 +843,7 @@ public class gamelogic : MonoBehaviour
 				RuntimeServices.SetProperty(lightcontrol.GetComponent("lightbreathing_normal"), "lightmode", 1);
 				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", RuntimeServices.GetProperty(lightcontrol.GetComponent(typeof(Light)), "range"), 0)))
 				{
-					gamelogic2.transitionto(changeroom);
+					transitionto(changeroom);
 				}
 			}
 		}
@@ -889,7 +886,7 @@ public class gamelogic : MonoBehaviour
 			transitioncamera.backgroundColor = new Color((float)(tempr / 255.0), (float)(tempg / 255.0), (float)(tempb / 255.0), 1f);
 			if (!(transitiondelay < 1.0))
 			{
-				gamelogic2.loadnewroom();
+				loadnewroom();
 			}
 		}
 		else if (changeroom == -3)
@@ -944,7 +941,7 @@ public class gamelogic : MonoBehaviour
 			transitioncamera.backgroundColor = new Color((float)(tempr / 255.0), (float)(tempg / 255.0), (float)(tempb / 255.0), 1f);
 			if (!(transitiondelay < 1.0))
 			{
-				gamelogic2.loadnewroom();
+				loadnewroom();
 			}
 		}
 	}
@@ -955,8 +952,7 @@ public class gamelogic : MonoBehaviour
 	/// </summary>
 	public void loadnewroom()
 	{
-		gamelogic gamelogic2 = this;
-		gamelogic2.getdoorposition(currentroom, changedoor);
+		getdoorposition(currentroom, changedoor);
 		Application.LoadLevel(checked(currentroom + 1));
 		changeroom = -1;
 	}

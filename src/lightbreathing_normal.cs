@@ -34,7 +34,7 @@ public class lightbreathing_normal : MonoBehaviour
 		if (gamelogic != null)
 		{
 			(gamelogic.GetComponent("gamelogic") as gamelogic).initlightcontrol();
-			lightlevel = ((int)((gamelogic.GetComponent("gamelogic") as gamelogic).currentlight));
+			lightlevel = (gamelogic.GetComponent("gamelogic") as gamelogic).currentlight;
 		}
 		
 		(GetComponent(typeof(Light)) as Light).range = 0;

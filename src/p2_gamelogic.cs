@@ -160,47 +160,38 @@ public class p2_gamelogic : MonoBehaviour
 	/// </summary>
 	public void movegridtofloor()
 	{
-		p2_gamelogic p2_gamelogic = this;
-		p2_gamelogic.movegrid = 1;
+		this.movegrid = 1;
 		// Twelve equal slots on the ring: 2π/12 ≈ 0.5236 rad apart.
-		float num = 2 * Mathf.PI / 12f;
+		float slotangle = 2 * Mathf.PI / 12f;
 		for (int i = 0; i < 12; i++)
 		{
 			// Slot i sits at radius 18 and height -4.76 - 88 = -92.76. For example, i = 3 gives
 			// roughly (18, -92.76, 0).
-			UnityRuntimeServices.Invoke(p2_gamelogic.level[i], "setoutsidepos", new object[]
+			UnityRuntimeServices.Invoke(this.level[i], "setoutsidepos", new object[]
 			{
-				new Vector3(Mathf.Sin(num * (float)i) * 18f, (float)4.76 * -1f - 88f, Mathf.Cos(num * (float)i) * 18f)
+				new Vector3(Mathf.Sin(slotangle * i) * 18f, -4.76f - 88f, Mathf.Cos(slotangle * i) * 18f)
 			}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(p2_gamelogic.level[i], "outofplay", new object[0], typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(this.level[i], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
 		// The teleporter drops 20 units. The reset casing and the reset button's stored buttonpos
 		// both drop 86.3, so the button stays level with its casing.
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("teleporter");
-		float num2 = gameObject.transform.position.y - 20f;
-		Vector3 position = gameObject.transform.position;
-		float num3;
-		float num4;
-		position.y = (num4 = (num3 = num2));
-		Vector3 vector;
-		gameObject.transform.position = (vector = position);
-		gameObject = GameObject.Find("Reset cube casing");
-		float num5 = gameObject.transform.position.y - 86.3f;
-		Vector3 position2 = gameObject.transform.position;
-		float num6;
-		position2.y = (num6 = num5);
-		Vector3 vector2;
-		gameObject.transform.position = (vector2 = position2);
-		gameObject = GameObject.Find("Reset Button");
-		RuntimeServices.SetProperty(gameObject.GetComponent("resetgrid"), "buttonpos", 
+		GameObject dropobj = GameObject.Find("teleporter");
+		Vector3 position = dropobj.transform.position;
+		position.y = dropobj.transform.position.y - 20f;
+		dropobj.transform.position = position;
+		dropobj = GameObject.Find("Reset cube casing");
+		position = dropobj.transform.position;
+		position.y = dropobj.transform.position.y - 86.3f;
+		dropobj.transform.position = position;
+		dropobj = GameObject.Find("Reset Button");
+		RuntimeServices.SetProperty(dropobj.GetComponent("resetgrid"), "buttonpos", 
 			RuntimeServices.InvokeBinaryOperator("op_Subtraction", 
-				RuntimeServices.GetProperty(gameObject.GetComponent("resetgrid"), "buttonpos"), 
+				RuntimeServices.GetProperty(dropobj.GetComponent("resetgrid"), "buttonpos"), 
 				86.3f));
 		// levelchange forces Update to reposition every placed cube with the new floor offset on
 		// the next frame.
 		this.levelchange = true;
-		p2_gamelogic.resetgrid();
+		this.resetgrid();
 	}
 
 	/// <summary>
@@ -223,7 +214,6 @@ public class p2_gamelogic : MonoBehaviour
 		this.courtyard_start.SetActiveRecursively(true);
 		this.courtyardmode = 0f;
 		this.soundeffects = (playsounds)GameObject.Find("SoundEffects").GetComponent("playsounds");
-		UnityEngine.Object @object = GameObject.Find("Logic").GetComponent(typeof(HierachySwitcher));
 		// Entries are pushed even when no "key_n" or "level_n" object exists, so indices stay
 		// aligned with the room constants. Entries without a casing get no layercontrol.
 		while (num < 50)
@@ -260,7 +250,7 @@ public class p2_gamelogic : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(this.level[num], "setoutsidepos", new object[]
 			{
-				new Vector3(Mathf.Sin(num2 * (float)num) * 10f, (float)4.76 * -1f, Mathf.Cos(num2 * (float)num) * 10f)
+				new Vector3(Mathf.Sin(num2 * num) * 10f, -4.76f, Mathf.Cos(num2 * num) * 10f)
 			}, typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(this.level[num], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
@@ -270,7 +260,7 @@ public class p2_gamelogic : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(this.keys[num], "setoutsidepos", new object[]
 			{
-				new Vector3(Mathf.Sin(num2 * (float)num) * 8f, 0f, Mathf.Cos(num2 * (float)num) * 10f)
+				new Vector3(Mathf.Sin(num2 * num) * 8f, 0f, Mathf.Cos(num2 * num) * 10f)
 			}, typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(this.keys[num], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
@@ -605,7 +595,6 @@ public class p2_gamelogic : MonoBehaviour
 	/// </summary>
 	public bool checkvaliddoor(int facedir, int d1, int d2)
 	{
-		p2_gamelogic p2_gamelogic = this;
 		if (facedir == this.UP)
 		{
 			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.GetSlice(this.networkgrid.networkroom[d1], "doors", new object[]
@@ -634,7 +623,7 @@ public class p2_gamelogic : MonoBehaviour
 		}
 		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.GetSlice(this.networkgrid.networkroom[d1], "doors", new object[]
 		{
-			p2_gamelogic.finddoor(RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[d2], "orient")), RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[d1], "orient")))
+			this.finddoor(RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[d2], "orient")), RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[d1], "orient")))
 		}), -1)))
 		{
 			return true;
@@ -806,7 +795,6 @@ public class p2_gamelogic : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		p2_gamelogic p2_gamelogic = this;
 		// R, or joystick buttons 4–7 held together, builds up the hold time. Releasing resets it
 		// to zero.
 		if (Input.GetKey(KeyCode.R) || (Input.GetKey(KeyCode.Joystick1Button4) && Input.GetKey(KeyCode.Joystick1Button5) && Input.GetKey(KeyCode.Joystick1Button6) && Input.GetKey(KeyCode.Joystick1Button7)))
@@ -888,7 +876,7 @@ public class p2_gamelogic : MonoBehaviour
 		{
 			// The target cell is the hit cube's gridpos plus one step toward the hit face. It must
 			// be empty, otherwise the error sound plays.
-			if (p2_gamelogic.checkgrid((Vector3)RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(this.level[this.raycaster.level], "gridpos"), p2_gamelogic.dirvector(this.raycaster.face))) == -1)
+			if (this.checkgrid((Vector3)RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(this.level[this.raycaster.level], "gridpos"), this.dirvector(this.raycaster.face))) == -1)
 			{
 				// The held cube is turned so that its NORTH door faces the cube it is attached to.
 				// NORTH→3, SOUTH→1, WEST→2, EAST→0, and vertical faces keep 0.
@@ -909,12 +897,12 @@ public class p2_gamelogic : MonoBehaviour
 				{
 					RuntimeServices.SetProperty(this.level[this.levelholding], "orient", 0);
 				}
-				if (p2_gamelogic.checkvaliddoor(this.raycaster.face, this.raycaster.level, this.levelholding))
+				if (this.checkvaliddoor(this.raycaster.face, this.raycaster.level, this.levelholding))
 				{
 					this.soundeffects.playeffect(0);
 					UnityRuntimeServices.Invoke(this.level[this.levelholding], "pos", new object[]
 					{
-						RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(this.level[this.raycaster.level], "gridpos"), p2_gamelogic.dirvector(this.raycaster.face))
+						RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(this.level[this.raycaster.level], "gridpos"), this.dirvector(this.raycaster.face))
 					}, typeof(MonoBehaviour));
 					Quaternion identity2 = Quaternion.identity;
 					object obj12 = this.level[this.levelholding];
@@ -939,7 +927,7 @@ public class p2_gamelogic : MonoBehaviour
 					}
 					else
 					{
-						this.networkgrid.setdoor(this.levelholding, this.NORTH, this.raycaster.level, p2_gamelogic.finddoor(RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[this.levelholding], "orient")), RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[this.raycaster.level], "orient"))));
+						this.networkgrid.setdoor(this.levelholding, this.NORTH, this.raycaster.level, this.finddoor(RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[this.levelholding], "orient")), RuntimeServices.UnboxInt32(RuntimeServices.GetProperty(this.level[this.raycaster.level], "orient"))));
 					}
 					// The held cube is released, and the progression check runs only after its
 					// link has been recorded.
@@ -950,7 +938,7 @@ public class p2_gamelogic : MonoBehaviour
 					}, typeof(MonoBehaviour));
 					this.levelholding = this.INACTIVE;
 					RuntimeServices.SetProperty(this.crosshair.GetComponent("GUITexture"), "active", false);
-					p2_gamelogic.checkprogression();
+					this.checkprogression();
 				}
 				else
 				{

@@ -28,9 +28,7 @@ public class playsounds : MonoBehaviour
         source.clip = clip[RuntimeServices.NormalizeArrayIndex(clip, t)];
         source.volume = volume;
         source.Play();
-        GameObject gameObject = go;
-        AudioClip audioClip = clip[RuntimeServices.NormalizeArrayIndex(clip, t)];
-        Destroy(gameObject, audioClip.length);
+        Destroy(go, clip[RuntimeServices.NormalizeArrayIndex(clip, t)].length);
         return source;
     }
 }

@@ -37,8 +37,7 @@ public class resetgrid : MonoBehaviour
         timer = timer + Time.deltaTime;
         // The button sinks by up to 60/180 = 0.333 units when pressed and rises back as the timer
         // counts down.
-        var l = buttonpos - springtimer / 180;
-        transform.localPosition = new Vector3(transform.localPosition.x, l, transform.localPosition.z);
+        transform.localPosition = new Vector3(transform.localPosition.x, buttonpos - springtimer / 180, transform.localPosition.z);
         if (springtimer > 0) springtimer -= 1;
     }
 }

@@ -38,11 +38,10 @@ public class roomclass {
 	/// left unchanged.
 	/// </summary>
 	public void init(string n, int l, int r1, int g1, int b1, int r2, int g2, int b2) {
-		roomclass room = this;
 		name = n;
 		lightlevel = l;
-		room.setback(r1, g1, b1);
-		room.setfront(r2, g2, b2);
+		setback(r1, g1, b1);
+		setfront(r2, g2, b2);
 	}
 	
 	public void setfront(int r, int g, int b) {

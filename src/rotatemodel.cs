@@ -4,12 +4,9 @@ using System;
 [Serializable]
 public class rotatemodel : MonoBehaviour
 {
-	public System.Object temp;
-
 	void Update ()
 	{
-		temp = Time.deltaTime;
 		// Turns 30 degrees per second about Y, independent of frame rate.
-		transform.Rotate(0, 30*(float)temp, 0);
+		transform.Rotate(0, 30*Time.deltaTime, 0);
 	}
 }
