@@ -50,14 +50,14 @@ public class FPSWalker_Air : MonoBehaviour {
 	public void FixedUpdate() {
 		Screen.showCursor = false;
 		
-		grounded = checked(grounded-1);
+		grounded--;
 		if( !(grounded > 0) ) { grounded = 0; }
 		
 		if (grounded > 0) {
 			// While the landing clip has steps left in playlanded, the footstep logic is skipped
 			// so it does not stop that clip.
 			if( playlanded > 0 ) {
-				playlanded = checked(playlanded-1);
+				playlanded--;
 			} else {
 				// Footsteps need an axis past half deflection; clip[0] is restarted only when
 				// nothing is playing, so the loop is not retriggered every step.
@@ -81,7 +81,7 @@ public class FPSWalker_Air : MonoBehaviour {
 			
 			// Every 60 grounded steps the position is stored, truncated to whole units; checked
 			// casts throw if a coordinate exceeds the int range.
-			savetimer = checked(savetimer-1);
+			savetimer--;
 			if( savetimer <= 0 ) {
 				savetimer = 60;
 				xpos = checked( (int)transform.position.x );
@@ -145,7 +145,7 @@ public class FPSWalker_Air : MonoBehaviour {
 		// flying counts 30 down to 1 and stays at 1 instead of 0, so the glide lasts until the
 		// trigger or Jump ends it; meanwhile downward speed is cancelled.
 		if( flying > 0 ) {
-			flying = checked(flying-1);
+			flying--;
 			if( flying == 0 ) { flying = 1; }
 			if( moveDirection.y < 0 ) { moveDirection.y = 0; }
 		}

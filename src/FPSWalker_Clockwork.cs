@@ -38,12 +38,12 @@ public class FPSWalker_Clockwork : MonoBehaviour {
 		
 		// A contact sets grounded to 15, but the grounded branch clears it to 0, so one contact
 		// grants one grounded step.
-		grounded = checked(grounded-1);
+		grounded--;
 		if( !(grounded > 0) ) { grounded = 0; }
 		
 		if (grounded > 0) {
 			if( playlanded > 0 ) {
-				playlanded = checked(playlanded-1);
+				playlanded--;
 			} else {
 				if( ((Mathf.Abs(Input.GetAxis("Horizontal")) > 0.5f) || (Mathf.Abs(Input.GetAxis("Vertical")) > 0.5f)) ) {
 					// clip[0] is only started when nothing is playing, so holding a direction does
@@ -65,7 +65,7 @@ public class FPSWalker_Clockwork : MonoBehaviour {
 			grounded = 0;
 			
 			// Position snapshot every 60 grounded steps, truncated to whole units.
-			savetimer = checked(savetimer-1);
+			savetimer--;
 			if( savetimer <= 0 ) {
 				savetimer = 60;
 				xpos = checked( (int)transform.position.x );

@@ -55,12 +55,12 @@ public class FPSWalker_Core : MonoBehaviour {
 		Screen.showCursor = false;
 		
 		// Contact sets 15, the grounded branch sets 0, so each contact grants one grounded step.
-		grounded = checked(grounded-1);
+		grounded--;
 		if( !(grounded > 0) ) { grounded = 0; }
 		
 		if (grounded > 0) {
 			if( playlanded > 0 ) {
-				playlanded = checked(playlanded-1);
+				playlanded--;
 			} else {
 				if( ((Mathf.Abs(Input.GetAxis("Horizontal")) > 0.5f) || (Mathf.Abs(Input.GetAxis("Vertical")) > 0.5f)) ) {
 					if(!audio.isPlaying) {	audio.clip = clip[0]; audio.Play(); }
@@ -79,7 +79,7 @@ public class FPSWalker_Core : MonoBehaviour {
 			
 			grounded = 0;
 			
-			savetimer = checked(savetimer-1);
+			savetimer--;
 			// Every 60 grounded steps the truncated position is stored as the return point for the
 			// fall reset.
 			if( savetimer <= 0 ) {

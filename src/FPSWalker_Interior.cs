@@ -37,12 +37,12 @@ public class FPSWalker_Interior : MonoBehaviour {
 		Screen.showCursor = false;
 		
 		// Contact sets 15 and the grounded branch sets 0, so one contact grants one grounded step.
-		grounded = checked(grounded-1);
+		grounded--;
 		if( !(grounded > 0) ) { grounded = 0; }
 		
 		if (grounded > 0) {
 			if( playlanded > 0 ) {
-				playlanded = checked(playlanded-1);
+				playlanded--;
 			} else {
 				if( ((Mathf.Abs(Input.GetAxis("Horizontal")) > 0.5f) || (Mathf.Abs(Input.GetAxis("Vertical")) > 0.5f)) ) {
 					// clip[0] is only started when silent, so held input doesn't restart footsteps
@@ -63,7 +63,7 @@ public class FPSWalker_Interior : MonoBehaviour {
 			
 			grounded = 0;
 			
-			savetimer = checked(savetimer-1);
+			savetimer--;
 			// Position is stored every 60 grounded steps, truncated to whole units.
 			if( savetimer <= 0 ) {
 				savetimer = 60;

@@ -651,19 +651,18 @@ public class gamelogic : MonoBehaviour
 			if (progressionplace == 0)
 			{
 				musiccontrol.playmusic(-1);
-				// ambientsong cycles 0, 1, 2, 0, and so on. checked throws rather than wrapping if
-				// the counter ever overflows.
-				ambientsong = checked(ambientsong + 1) % 3;
+				// ambientsong cycles 0, 1, 2, 0, and so on.
+				ambientsong = (ambientsong + 1) % 3;
 				changeroom = X_ANCIENT;
 				changedoor = NORTH;
-				progressionplace = checked(progressionplace + 1);
+				progressionplace++;
 			}
 			else if (progressionplace > 0)
 			{
 				musiccontrol.playmusic(3);
 				changeroom = getprogroom(progressionmode, progressionplace);
 				changedoor = NORTH;
-				progressionplace = checked(progressionplace + 1);
+				progressionplace++;
 				if (changeroom == AIRROOM)
 				{
 					UnityRuntimeServices.Invoke(GameObject.Find("NetworkListen").GetComponent("NetworkListen"), "sendcommand", new object[1] { "air,0" }, typeof(MonoBehaviour));
@@ -677,7 +676,7 @@ public class gamelogic : MonoBehaviour
 		}
 		else if (currentroom == CORE)
 		{
-			ambientsong = checked(ambientsong + 1) % 3;
+			ambientsong = (ambientsong + 1) % 3;
 			changeroom = X_ANCIENT;
 			changedoor = NORTH;
 		}
@@ -808,7 +807,7 @@ public class gamelogic : MonoBehaviour
 		}
 		else
 		{
-			senskeyheld = checked(senskeyheld - 1);
+			senskeyheld--;
 			if (Input.GetKey(KeyCode.Alpha0))
 			{
 				senskeyheld = 2;
@@ -834,7 +833,7 @@ public class gamelogic : MonoBehaviour
 				getdoorposition(changeroom, changedoor);
 				// Scene build indices are the room number plus one, so room 0 is scene 1. The
 				// transition scene sits at index 14, outside that range.
-				Application.LoadLevel(checked(changeroom + 1));
+				Application.LoadLevel(changeroom + 1);
 				currentroom = changeroom;
 				changeroom = -1;
 			}
@@ -953,7 +952,7 @@ public class gamelogic : MonoBehaviour
 	public void loadnewroom()
 	{
 		getdoorposition(currentroom, changedoor);
-		Application.LoadLevel(checked(currentroom + 1));
+		Application.LoadLevel(currentroom + 1);
 		changeroom = -1;
 	}
 }

@@ -121,13 +121,13 @@ public class lightbreathing_normal : MonoBehaviour
 		{
 			this.setlight(500);
 			(GetComponent(typeof(Light)) as Light).intensity = 1 + (180-lightmode)/60.0F * 7;
-			lightmode = checked(lightmode - 1);
+			lightmode--;
 		}
 		else if (lightmode > 1)
 		{
 			this.setlight(500);
 			(GetComponent(typeof(Light)) as Light).intensity = 7.0F*lightmode/120.0F+1;
-			lightmode = checked(lightmode - 1);
+			lightmode--;
 			if (lightmode == 1)
 			{
 				(GetComponent(typeof(Light)) as Light).intensity = 1;
