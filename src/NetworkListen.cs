@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityScript.Lang;
 using Boo.Lang.Runtime;
-using UP = UnityScript.Lang.UnityBuiltins;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
@@ -103,8 +102,8 @@ public class NetworkListen : MonoBehaviour
                     // For givekey,3 this sets the light mode, collects key 3 and removes
                     // keyclue_3.
                     RuntimeServices.SetProperty(GameObject.Find("Point light").GetComponent("lightbreathing_p2"), "lightmode", 180);
-                    UnityRuntimeServices.Invoke(GameObject.Find("Logic").GetComponent("p2_gamelogic"), "collectkey", new object[] { UP.parseInt((string)this.temparray[1]) }, typeof(MonoBehaviour));
-                    Destroy(GameObject.Find("keyclue_" + UP.parseInt((string)this.temparray[1])));
+                    UnityRuntimeServices.Invoke(GameObject.Find("Logic").GetComponent("p2_gamelogic"), "collectkey", new object[] { UnityBuiltins.parseInt((string)this.temparray[1]) }, typeof(MonoBehaviour));
+                    Destroy(GameObject.Find("keyclue_" + UnityBuiltins.parseInt((string)this.temparray[1])));
                 }
                 else if (object.Equals(this.temparray[0], "air"))
                 {
@@ -121,7 +120,7 @@ public class NetworkListen : MonoBehaviour
                 }
                 else if (object.Equals(this.temparray[0], "p1idle"))
                 {
-                    RuntimeServices.SetProperty(GameObject.Find("Logic").GetComponent("p2_gamelogic"), "p1idlemode", UP.parseInt((string)this.temparray[1]));
+                    RuntimeServices.SetProperty(GameObject.Find("Logic").GetComponent("p2_gamelogic"), "p1idlemode", UnityBuiltins.parseInt((string)this.temparray[1]));
                 }
             }
             else
@@ -132,13 +131,13 @@ public class NetworkListen : MonoBehaviour
                     {
                         // Needs four integer fields after link, passed in order to setdoor on the
                         // network grid.
-                        UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(logic.GetComponent("gamelogic"), "networkgrid"), "setdoor", new object[] { UP.parseInt((string)this.temparray[1]), UP.parseInt((string)this.temparray[2]), UP.parseInt((string)this.temparray[3]), UP.parseInt((string)this.temparray[4]) }, typeof(MonoBehaviour));
+                        UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(logic.GetComponent("gamelogic"), "networkgrid"), "setdoor", new object[] { UnityBuiltins.parseInt((string)this.temparray[1]), UnityBuiltins.parseInt((string)this.temparray[2]), UnityBuiltins.parseInt((string)this.temparray[3]), UnityBuiltins.parseInt((string)this.temparray[4]) }, typeof(MonoBehaviour));
                     }
                     else
                     {
                         if (object.Equals(this.temparray[0], "prog"))
                         {
-                            RuntimeServices.SetProperty(logic.GetComponent("gamelogic"), "progressionmode", UP.parseInt((string)this.temparray[1]));
+                            RuntimeServices.SetProperty(logic.GetComponent("gamelogic"), "progressionmode", UnityBuiltins.parseInt((string)this.temparray[1]));
                         }
                         else
                         {

@@ -81,29 +81,29 @@ public class lightbreathing_normal : MonoBehaviour
 	public double currentlightlevel()
 	{
 		// An unknown level falls back to 30.
-		double num = 30.0;
+		double lightrange = 30.0;
 		switch (lightlevel)
 		{
 			case 0:
-				num = 50.0+Mathf.Sin(timer/2)*10;
+				lightrange = 50.0+Mathf.Sin(timer/2)*10;
 				break;
 			case 1:
-				num = 95.48F+Mathf.Sin(timer/2)*20;
+				lightrange = 95.48F+Mathf.Sin(timer/2)*20;
 				break;
 			case 2:
-				num = 150.0+Mathf.Sin(timer/2)*30;
+				lightrange = 150.0+Mathf.Sin(timer/2)*30;
 				break;
 			case 3:
-				num = 195.48F+Mathf.Sin(timer/2)*20;
+				lightrange = 195.48F+Mathf.Sin(timer/2)*20;
 				break;
 			case 4:
-				num = 95.48F+Mathf.Sin(timer/2)*20;
+				lightrange = 95.48F+Mathf.Sin(timer/2)*20;
 				// Dimmed by the walker's static volume. For example, staticvol 0.5 halves the
 				// range.
-				num = num * (1 - ((FPSWalker_Core)playerposition.GetComponent("FPSWalker_Core")).staticvol);
+				lightrange = lightrange * (1 - ((FPSWalker_Core)playerposition.GetComponent("FPSWalker_Core")).staticvol);
 				break;
 		}
-		return num;
+		return lightrange;
 	}
 	
 	void FixedUpdate()

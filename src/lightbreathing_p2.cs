@@ -48,27 +48,27 @@ public class lightbreathing_p2 : MonoBehaviour
 	
 	public double currentlightlevel()
 	{
-		double num = 30.0;
+		double lightrange = 30.0;
 		switch (lightlevel)
 		{
 			case 0:
-				num = 50.0+Mathf.Sin(timer/2)*10;
+				lightrange = 50.0+Mathf.Sin(timer/2)*10;
 				break;
 			case 1:
 				// Level 1 breathes between 75.48 and 95.48.
-				num = 85.48F+Mathf.Sin(timer/2)*10;
+				lightrange = 85.48F+Mathf.Sin(timer/2)*10;
 				break;
 			case 2:
-				num = 150.0+Mathf.Sin(timer/2)*30;
+				lightrange = 150.0+Mathf.Sin(timer/2)*30;
 				break;
 			case 3:
-				num = 195.48F+Mathf.Sin(timer/2)*20;
+				lightrange = 195.48F+Mathf.Sin(timer/2)*20;
 				break;
 			case 4:
-				num = 95.48F+Mathf.Sin(timer/2)*20;
+				lightrange = 95.48F+Mathf.Sin(timer/2)*20;
 				break;
 		}
-		return num;
+		return lightrange;
 	}
 	
 	void FixedUpdate()

@@ -200,8 +200,8 @@ public class p2_gamelogic : MonoBehaviour
 	/// </summary>
 	public void Awake()
 	{
-		int num = 0;
-		float num2 = 0f;
+		int i = 0;
+		float slotangle = 0f;
 		this.playerobj = GameObject.Find("Main Camera");
 		this.inventorycameraobj = GameObject.Find("InventoryCamera");
 		this.raycaster = (p2raycasting)GameObject.Find("Main Camera").GetComponent("p2raycasting");
@@ -216,27 +216,27 @@ public class p2_gamelogic : MonoBehaviour
 		this.soundeffects = (playsounds)GameObject.Find("SoundEffects").GetComponent("playsounds");
 		// Entries are pushed even when no "key_n" or "level_n" object exists, so indices stay
 		// aligned with the room constants. Entries without a casing get no layercontrol.
-		while (num < 50)
+		while (i < 50)
 		{
 			this.keys.push(new levelgridclass());
-			RuntimeServices.SetProperty(this.keys[num], "casing", GameObject.Find(RuntimeServices.op_Addition("key_", num.ToString())));
-			if (!RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.keys[num], "casing"), null))
+			RuntimeServices.SetProperty(this.keys[i], "casing", GameObject.Find(RuntimeServices.op_Addition("key_", i.ToString())));
+			if (!RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.keys[i], "casing"), null))
 			{
-				RuntimeServices.SetProperty(this.keys[num], "layercontrol", UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(this.keys[num], "casing"), "GetComponent", new object[]
+				RuntimeServices.SetProperty(this.keys[i], "layercontrol", UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(this.keys[i], "casing"), "GetComponent", new object[]
 				{
 					"HierachySwitcher"
 				}, typeof(MonoBehaviour)));
 			}
 			this.level.push(new levelgridclass());
-			RuntimeServices.SetProperty(this.level[num], "casing", GameObject.Find(RuntimeServices.op_Addition("level_", num.ToString())));
-			if (!RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.level[num], "casing"), null))
+			RuntimeServices.SetProperty(this.level[i], "casing", GameObject.Find(RuntimeServices.op_Addition("level_", i.ToString())));
+			if (!RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(this.level[i], "casing"), null))
 			{
-				RuntimeServices.SetProperty(this.level[num], "layercontrol", UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(this.level[num], "casing"), "GetComponent", new object[]
+				RuntimeServices.SetProperty(this.level[i], "layercontrol", UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(this.level[i], "casing"), "GetComponent", new object[]
 				{
 					"HierachySwitcher"
 				}, typeof(MonoBehaviour)));
 			}
-			num++;
+			i++;
 		}
 		// These five rooms begin already discovered.
 		RuntimeServices.SetProperty(this.level[this.AIRPORT], "discovered", true);
@@ -245,24 +245,24 @@ public class p2_gamelogic : MonoBehaviour
 		RuntimeServices.SetProperty(this.level[this.WELL], "discovered", true);
 		RuntimeServices.SetProperty(this.level[this.X_ANCIENT], "discovered", true);
 		// The first 12 level cubes go on a ring of radius 10 at y = -4.76, 30° apart.
-		num2 = 2 * Mathf.PI / 12f;
-		for (num = 0; num < 12; num++)
+		slotangle = 2 * Mathf.PI / 12f;
+		for (i = 0; i < 12; i++)
 		{
-			UnityRuntimeServices.Invoke(this.level[num], "setoutsidepos", new object[]
+			UnityRuntimeServices.Invoke(this.level[i], "setoutsidepos", new object[]
 			{
-				new Vector3(Mathf.Sin(num2 * num) * 10f, -4.76f, Mathf.Cos(num2 * num) * 10f)
+				new Vector3(Mathf.Sin(slotangle * i) * 10f, -4.76f, Mathf.Cos(slotangle * i) * 10f)
 			}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(this.level[num], "outofplay", new object[0], typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(this.level[i], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
 		// Keys 0..6 are spaced evenly on their ring, 2π/7 apart.
-		num2 = 2 * Mathf.PI / 7f;
-		for (num = 0; num < 7; num++)
+		slotangle = 2 * Mathf.PI / 7f;
+		for (i = 0; i < 7; i++)
 		{
-			UnityRuntimeServices.Invoke(this.keys[num], "setoutsidepos", new object[]
+			UnityRuntimeServices.Invoke(this.keys[i], "setoutsidepos", new object[]
 			{
-				new Vector3(Mathf.Sin(num2 * num) * 8f, 0f, Mathf.Cos(num2 * num) * 10f)
+				new Vector3(Mathf.Sin(slotangle * i) * 8f, 0f, Mathf.Cos(slotangle * i) * 10f)
 			}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(this.keys[num], "outofplay", new object[0], typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(this.keys[i], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
 		// movegrid = 0 means cubes sit at gridpos × 1.25 with no floor offset.
 		this.movegrid = 0;
@@ -280,16 +280,16 @@ public class p2_gamelogic : MonoBehaviour
 		// Rotation is reset to identity before applying orient × 90° about up. Rotate is relative,
 		// so skipping the reset would stack turns.
 		Quaternion identity = Quaternion.identity;
-		object obj = this.level[this.ICEBRIDGE];
-		object obj2 = RuntimeServices.GetProperty(obj, "casing");
-		object obj3 = RuntimeServices.GetProperty(obj2, "transform");
-		RuntimeServices.SetProperty(obj3, "rotation", identity);
+		object rotentry = this.level[this.ICEBRIDGE];
+		object rotcasing = RuntimeServices.GetProperty(rotentry, "casing");
+		object rottransform = RuntimeServices.GetProperty(rotcasing, "transform");
+		RuntimeServices.SetProperty(rottransform, "rotation", identity);
 		// Writes the modified transform value back through casing to the level entry, as required
 		// for member assignment through late-bound access.
 		UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 		{
-			new UnityRuntimeServices.MemberValueTypeChange(obj2, "transform", obj3),
-			new UnityRuntimeServices.MemberValueTypeChange(obj, "casing", obj2)
+			new UnityRuntimeServices.MemberValueTypeChange(rotcasing, "transform", rottransform),
+			new UnityRuntimeServices.MemberValueTypeChange(rotentry, "casing", rotcasing)
 		});
 		UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.level[this.ICEBRIDGE], "casing"), "transform"), "Rotate", new object[]
 		{
@@ -441,12 +441,12 @@ public class p2_gamelogic : MonoBehaviour
 			if (RuntimeServices.ToBool(RuntimeServices.GetProperty(this.level[i], "ingrid")))
 			{
 				UnityRuntimeServices.Invoke(this.level[i], "outofplay", new object[0], typeof(MonoBehaviour));
-				object obj = RuntimeServices.GetProperty(this.level[i], "outsidepos");
-				object obj2 = this.level[i];
-				object obj3 = RuntimeServices.GetProperty(obj2, "casing");
-				object obj4 = RuntimeServices.GetProperty(obj3, "transform");
-				RuntimeServices.SetProperty(obj4, "localPosition", obj);
-				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj3, "transform", obj4), new UnityRuntimeServices.MemberValueTypeChange(obj2, "casing", obj3)});
+				object outsidepos = RuntimeServices.GetProperty(this.level[i], "outsidepos");
+				object posentry = this.level[i];
+				object poscasing = RuntimeServices.GetProperty(posentry, "casing");
+				object postransform = RuntimeServices.GetProperty(poscasing, "transform");
+				RuntimeServices.SetProperty(postransform, "localPosition", outsidepos);
+				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(poscasing, "transform", postransform), new UnityRuntimeServices.MemberValueTypeChange(posentry, "casing", poscasing)});
 			}
 			UnityRuntimeServices.Invoke(this.keys[i], "outofplay", new object[0], typeof(MonoBehaviour));
 		}
@@ -469,12 +469,12 @@ public class p2_gamelogic : MonoBehaviour
 	{
 		RuntimeServices.SetProperty(this.keys[this.keyholding], "discovered", false);
 		RuntimeServices.SetProperty(this.keys[this.keyholding], "outsidepos", new Vector3(1000f, 0f, 0f));
-		object obj = RuntimeServices.GetProperty(this.keys[this.keyholding], "outsidepos");
-		object obj2 = this.keys[this.keyholding];
-		object obj3 = RuntimeServices.GetProperty(obj2, "casing");
-		object obj4 = RuntimeServices.GetProperty(obj3, "transform");
-		RuntimeServices.SetProperty(obj4, "localPosition", obj);
-		UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj3, "transform", obj4), new UnityRuntimeServices.MemberValueTypeChange(obj2, "casing", obj3)});
+		object outsidepos = RuntimeServices.GetProperty(this.keys[this.keyholding], "outsidepos");
+		object posentry = this.keys[this.keyholding];
+		object poscasing = RuntimeServices.GetProperty(posentry, "casing");
+		object postransform = RuntimeServices.GetProperty(poscasing, "transform");
+		RuntimeServices.SetProperty(postransform, "localPosition", outsidepos);
+		UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(poscasing, "transform", postransform), new UnityRuntimeServices.MemberValueTypeChange(posentry, "casing", poscasing)});
 		UnityRuntimeServices.Invoke(this.keys[this.keyholding], "outofplay", new object[0], typeof(MonoBehaviour));
 		UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(this.keys[this.keyholding], "layercontrol"), "SetLayer", new object[]
 		{
@@ -525,7 +525,7 @@ public class p2_gamelogic : MonoBehaviour
 		// still be released.
 		if (this.levelholding > this.INACTIVE)
 		{
-			int num = this.levelholding;
+			int previous = this.levelholding;
 			if (!RuntimeServices.ToBool(RuntimeServices.GetProperty(this.level[t], "ingrid")))
 			{
 				this.levelholding = t;
@@ -535,11 +535,11 @@ public class p2_gamelogic : MonoBehaviour
 					8
 				}, typeof(MonoBehaviour));
 				RuntimeServices.SetProperty(this.crosshair.GetComponent("GUITexture"), "active", true);
-				UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(this.level[num], "layercontrol"), "SetLayer", new object[]
+				UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(this.level[previous], "layercontrol"), "SetLayer", new object[]
 				{
 					0
 				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Invoke(this.level[num], "outofplay", new object[0], typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(this.level[previous], "outofplay", new object[0], typeof(MonoBehaviour));
 			}
 		}
 		else if (!RuntimeServices.ToBool(RuntimeServices.GetProperty(this.level[t], "ingrid")))
@@ -747,18 +747,18 @@ public class p2_gamelogic : MonoBehaviour
 		{
 			// The held cube floats 2 ahead, 0.5 down and 1 to the left, measured from the
 			// inventory camera's position along the player's axes.
-			Vector3 vector = this.inventorycameraobj.transform.position + this.playerobj.transform.forward * 2f - this.playerobj.transform.up * 0.5f - this.playerobj.transform.right * 1f;
-			object obj = this.level[this.levelholding];
-			object obj2 = RuntimeServices.GetProperty(obj, "casing");
-			object obj3 = RuntimeServices.GetProperty(obj2, "transform");
-			RuntimeServices.SetProperty(obj3, "position", vector);
-			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj2, "transform", obj3), new UnityRuntimeServices.MemberValueTypeChange(obj, "casing", obj2)});
+			Vector3 heldpos = this.inventorycameraobj.transform.position + this.playerobj.transform.forward * 2f - this.playerobj.transform.up * 0.5f - this.playerobj.transform.right * 1f;
+			object posentry = this.level[this.levelholding];
+			object poscasing = RuntimeServices.GetProperty(posentry, "casing");
+			object postransform = RuntimeServices.GetProperty(poscasing, "transform");
+			RuntimeServices.SetProperty(postransform, "position", heldpos);
+			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(poscasing, "transform", postransform), new UnityRuntimeServices.MemberValueTypeChange(posentry, "casing", poscasing)});
 			Quaternion rotation = this.inventorycameraobj.transform.rotation;
-			object obj4 = this.level[this.levelholding];
-			object obj5 = RuntimeServices.GetProperty(obj4, "casing");
-			object obj6 = RuntimeServices.GetProperty(obj5, "transform");
-			RuntimeServices.SetProperty(obj6, "rotation", rotation);
-			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj5, "transform", obj6), new UnityRuntimeServices.MemberValueTypeChange(obj4, "casing", obj5)});
+			object rotentry = this.level[this.levelholding];
+			object rotcasing = RuntimeServices.GetProperty(rotentry, "casing");
+			object rottransform = RuntimeServices.GetProperty(rotcasing, "transform");
+			RuntimeServices.SetProperty(rottransform, "rotation", rotation);
+			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(rotcasing, "transform", rottransform), new UnityRuntimeServices.MemberValueTypeChange(rotentry, "casing", rotcasing)});
 			// The extra 90° yaw is added after copying the camera rotation, so the displayed cube
 			// is turned relative to the view.
 			UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.level[this.levelholding], "casing"), "transform"), "Rotate", new object[]
@@ -770,21 +770,21 @@ public class p2_gamelogic : MonoBehaviour
 		if (this.keyholding > this.INACTIVE)
 		{
 			// The held key sits 1 to the right instead, relative to the player camera.
-			Vector3 vector2 = this.playerobj.transform.position + this.playerobj.transform.forward * 2f - this.playerobj.transform.up * 0.5f + this.playerobj.transform.right * 1f;
-			object obj7 = this.keys[this.keyholding];
-			object obj8 = RuntimeServices.GetProperty(obj7, "casing");
-			object obj9 = RuntimeServices.GetProperty(obj8, "transform");
-			RuntimeServices.SetProperty(obj9, "position", vector2);
-			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj8, "transform", obj9), new UnityRuntimeServices.MemberValueTypeChange(obj7, "casing", obj8)});
-			Quaternion rotation2 = this.playerobj.transform.rotation;
-			object obj10 = this.keys[this.keyholding];
-			object obj11 = RuntimeServices.GetProperty(obj10, "casing");
-			object obj12 = RuntimeServices.GetProperty(obj11, "transform");
-			RuntimeServices.SetProperty(obj12, "rotation", rotation2);
+			Vector3 heldpos = this.playerobj.transform.position + this.playerobj.transform.forward * 2f - this.playerobj.transform.up * 0.5f + this.playerobj.transform.right * 1f;
+			object posentry = this.keys[this.keyholding];
+			object poscasing = RuntimeServices.GetProperty(posentry, "casing");
+			object postransform = RuntimeServices.GetProperty(poscasing, "transform");
+			RuntimeServices.SetProperty(postransform, "position", heldpos);
+			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(poscasing, "transform", postransform), new UnityRuntimeServices.MemberValueTypeChange(posentry, "casing", poscasing)});
+			Quaternion rotation = this.playerobj.transform.rotation;
+			object rotentry = this.keys[this.keyholding];
+			object rotcasing = RuntimeServices.GetProperty(rotentry, "casing");
+			object rottransform = RuntimeServices.GetProperty(rotcasing, "transform");
+			RuntimeServices.SetProperty(rottransform, "rotation", rotation);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]
 			{
-				new UnityRuntimeServices.MemberValueTypeChange(obj11, "transform", obj12),
-				new UnityRuntimeServices.MemberValueTypeChange(obj10, "casing", obj11)
+				new UnityRuntimeServices.MemberValueTypeChange(rotcasing, "transform", rottransform),
+				new UnityRuntimeServices.MemberValueTypeChange(rotentry, "casing", rotcasing)
 			});
 		}
 	}
@@ -824,28 +824,28 @@ public class p2_gamelogic : MonoBehaviour
 					if (this.movegrid == 1)
 					{
 						// Floor mode example: gridpos (1,0,0) gives (1.25,-90,0).
-						object obj = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.GetProperty(this.level[i], "gridpos"), 1.25f), new Vector3(0f, -90f, 0f));
-						object obj2 = this.level[i];
-						object obj3 = RuntimeServices.GetProperty(obj2, "casing");
-						object obj4 = RuntimeServices.GetProperty(obj3, "transform");
-						RuntimeServices.SetProperty(obj4, "position", obj);
-						UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj3, "transform", obj4), new UnityRuntimeServices.MemberValueTypeChange(obj2, "casing", obj3)});
+						object newpos = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.GetProperty(this.level[i], "gridpos"), 1.25f), new Vector3(0f, -90f, 0f));
+						object posentry = this.level[i];
+						object poscasing = RuntimeServices.GetProperty(posentry, "casing");
+						object postransform = RuntimeServices.GetProperty(poscasing, "transform");
+						RuntimeServices.SetProperty(postransform, "position", newpos);
+						UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(poscasing, "transform", postransform), new UnityRuntimeServices.MemberValueTypeChange(posentry, "casing", poscasing)});
 					}
 					else
 					{
-						object obj5 = RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.GetProperty(this.level[i], "gridpos"), 1.25f);
-						object obj6 = this.level[i];
-						object obj7 = RuntimeServices.GetProperty(obj6, "casing");
-						object obj8 = RuntimeServices.GetProperty(obj7, "transform");
-						RuntimeServices.SetProperty(obj8, "position", obj5);
-						UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj7, "transform", obj8), new UnityRuntimeServices.MemberValueTypeChange(obj6, "casing", obj7)});
+						object newpos = RuntimeServices.InvokeBinaryOperator("op_Multiply", RuntimeServices.GetProperty(this.level[i], "gridpos"), 1.25f);
+						object posentry = this.level[i];
+						object poscasing = RuntimeServices.GetProperty(posentry, "casing");
+						object postransform = RuntimeServices.GetProperty(poscasing, "transform");
+						RuntimeServices.SetProperty(postransform, "position", newpos);
+						UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(poscasing, "transform", postransform), new UnityRuntimeServices.MemberValueTypeChange(posentry, "casing", poscasing)});
 					}
 					Quaternion identity = Quaternion.identity;
-					object obj9 = this.level[i];
-					object obj10 = RuntimeServices.GetProperty(obj9, "casing");
-					object obj11 = RuntimeServices.GetProperty(obj10, "transform");
-					RuntimeServices.SetProperty(obj11, "rotation", identity);
-					UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj10, "transform", obj11), new UnityRuntimeServices.MemberValueTypeChange(obj9, "casing", obj10)});
+					object rotentry = this.level[i];
+					object rotcasing = RuntimeServices.GetProperty(rotentry, "casing");
+					object rottransform = RuntimeServices.GetProperty(rotcasing, "transform");
+					RuntimeServices.SetProperty(rottransform, "rotation", identity);
+					UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(rotcasing, "transform", rottransform), new UnityRuntimeServices.MemberValueTypeChange(rotentry, "casing", rotcasing)});
 					UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.level[i], "casing"), "transform"), "Rotate", new object[]
 					{
 						this.transform.up,
@@ -904,12 +904,12 @@ public class p2_gamelogic : MonoBehaviour
 					{
 						RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(this.level[this.raycaster.level], "gridpos"), this.dirvector(this.raycaster.face))
 					}, typeof(MonoBehaviour));
-					Quaternion identity2 = Quaternion.identity;
-					object obj12 = this.level[this.levelholding];
-					object obj13 = RuntimeServices.GetProperty(obj12, "casing");
-					object obj14 = RuntimeServices.GetProperty(obj13, "transform");
-					RuntimeServices.SetProperty(obj14, "rotation", identity2);
-					UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(obj13, "transform", obj14), new UnityRuntimeServices.MemberValueTypeChange(obj12, "casing", obj13)});
+					Quaternion identity = Quaternion.identity;
+					object rotentry = this.level[this.levelholding];
+					object rotcasing = RuntimeServices.GetProperty(rotentry, "casing");
+					object rottransform = RuntimeServices.GetProperty(rotcasing, "transform");
+					RuntimeServices.SetProperty(rottransform, "rotation", identity);
+					UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(rotcasing, "transform", rottransform), new UnityRuntimeServices.MemberValueTypeChange(rotentry, "casing", rotcasing)});
 					UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(RuntimeServices.GetProperty(this.level[this.levelholding], "casing"), "transform"), "Rotate", new object[]
 					{
 						this.transform.up,
